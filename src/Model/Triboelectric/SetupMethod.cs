@@ -1,0 +1,29 @@
+namespace DetectorControlPanel.Model.Triboelectric
+{
+	internal static class SetupMethod
+	{
+		public const int Auto = 0;
+
+		public const int Manual = 1;
+
+		public const int Special = 2;
+
+		/// <summary>
+		/// Unknown ids give an unlocalized "Unknown n" text instead of throwing.
+		/// </summary>
+		public static string ToSting(int methodId)
+		{
+			switch (methodId)
+			{
+			case 0:
+				return Properties.Resources.SetupMethodAuto;
+			case 1:
+				return Properties.Resources.SetupMethodManual;
+			case 2:
+				return Properties.Resources.SetupMethodSpecial;
+			default:
+				return string.Format("Unknown {0}", methodId);
+			}
+		}
+	}
+}
