@@ -349,7 +349,7 @@ namespace DetectorControlPanel
             // Copied to an array first because closing a form removes it from
             // Application.OpenForms during the loop.
             Form[] openForms = new Form[Application.OpenForms.Count];
-            Application.OpenForms.CopyTo(openForms, 0);
+            ((System.Collections.ICollection)Application.OpenForms).CopyTo(openForms, 0);
             foreach (Form f in openForms)
             {
                 if (f is DetectorBaseForm)

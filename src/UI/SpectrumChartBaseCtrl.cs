@@ -375,7 +375,7 @@ namespace DetectorControlPanel.UI
 
 		private int GetZoomFromSettings()
 		{
-			int zoomFactor = Settings.Default.ScanZoom;
+			int zoomFactor = Properties.Settings.Default.ScanZoom;
 			// A stored zoom outside 1..20 falls back to 5.
 			if ((zoomFactor < MinZoomFactor) || (zoomFactor > MaxZoomFactor))
 				zoomFactor = DefaultZoomFactor;
@@ -388,7 +388,7 @@ namespace DetectorControlPanel.UI
 			// Example: zoom 20 gives 65535 / 20 = 3276.75, and zoom 1 shows the full ADC range.
 			ChartAreas[0].AxisY.Maximum = chartArea / m_zoomFactor;
 			// Kept in the user setting so the next Init restores this zoom.
-			Settings.Default.ScanZoom = m_zoomFactor;
+			Properties.Settings.Default.ScanZoom = m_zoomFactor;
 			m_titleZoom.Text = string.Format("{0}: x{1}", Resources.Zoom, m_zoomFactor);
 		}
 

@@ -47,9 +47,9 @@ namespace DetectorControlPanel.Protocol.Triboelectric
         {
             // Every input is switched to Alarm before the echo check. A mismatched or zero reply
             // still changes the modes.
-            foreach (var input in Detector.Inputs)
+            foreach (var i in Detector.Inputs)
             {
-                input.Mode.Set(Model.Mode.Alarm);
+                i.Mode.Set(Model.Mode.Alarm);
             }
 
             var param = reader.ReadByte(0);
