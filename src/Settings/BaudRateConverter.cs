@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Globalization;
 using System.IO.Ports;
+using DetectorControlPanel.Protocol;
 
 namespace DetectorControlPanel.Settings
 {
@@ -48,6 +49,12 @@ namespace DetectorControlPanel.Settings
         public override bool GetStandardValuesExclusive(ITypeDescriptorContext context)
         {
             return true;
+        }
+
+        public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
+        {
+            // The same fixed list that CommunicationSettings.BaudRate validates against.
+            return new StandardValuesCollection(new AvailableBaudRates().BaudRates);
         }
 
         #endregion

@@ -35,6 +35,7 @@ namespace DetectorControlPanel.Settings
 
         #region Public
 
+		[TypeConverter(typeof(SerialPortNameConverter))]
 		public string PortName
         {
             get
@@ -54,6 +55,7 @@ namespace DetectorControlPanel.Settings
             }
         }
 
+		[TypeConverter(typeof(BaudRateConverter))]
 		public int BaudRate
 		{
 			get

@@ -25,6 +25,9 @@ namespace DetectorControlPanel.UI
 				sensorCtrl.Title = microwaveDetector.ModelInfo.ModelName;
 				sensorCtrl.Detector = microwaveDetector;
 				sensorCtrl.AddView(new DetectorParametersCtrl { Title = Resources.Settings, Detector = microwaveDetector });
+				sensorCtrl.AddView(new Microwave.SignalCtrl { Title = Resources.Signal, Detector = microwaveDetector });
+				sensorCtrl.AddView(new Microwave.ScanCtrl { Detector = microwaveDetector });
+				sensorCtrl.AddView(new NoiseImmunityTestCtrl { Detector = microwaveDetector });
 				views.Add(Tuple.Create<IDetectorView, int>(sensorCtrl, 0));
 			}
 			else if (detector is TriboelectricDetector triboelectricDetector)
@@ -36,6 +39,10 @@ namespace DetectorControlPanel.UI
 					inputCtrl.Detector = triboelectricDetector;
 					inputCtrl.InputIndex = i;
 					inputCtrl.AddView(new InputSettingsCtrl { Title = Resources.Settings, Detector = triboelectricDetector, InputIndex = i });
+					inputCtrl.AddView(new Triboelectric.SignalCtrl(FrequencyBand.F1) { Detector = triboelectricDetector, InputIndex = i });
+					inputCtrl.AddView(new Triboelectric.SignalCtrl(FrequencyBand.F2) { Detector = triboelectricDetector, InputIndex = i });
+					inputCtrl.AddView(new Triboelectric.ScanCtrl(FrequencyBand.F1) { Detector = triboelectricDetector, InputIndex = i });
+					inputCtrl.AddView(new Triboelectric.ScanCtrl(FrequencyBand.F2) { Detector = triboelectricDetector, InputIndex = i });
 					views.Add(Tuple.Create<IDetectorView, int>(inputCtrl, 0));
 				}
 			}
@@ -49,6 +56,7 @@ namespace DetectorControlPanel.UI
 			advancedSettingsCtrl.ControlPanel = controlPanel;
 			advancedSettingsCtrl.Detector = detector;
 			views.Add(Tuple.Create<IDetectorView, int>(advancedSettingsCtrl, 0));
+			views.Add(Tuple.Create<IDetectorView, int>(new EventLogCtrl { Detector = detector }, 0));
 
 			return views;
 		}

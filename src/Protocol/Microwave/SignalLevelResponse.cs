@@ -48,7 +48,7 @@ namespace DetectorControlPanel.Protocol.Microwave
             var level = detector.Adc.ConvertToAnalog(levelInMvRaw, gain);
             var levelMax = detector.Adc.ConvertToAnalog(levelMaxInMvRaw, gain);
 
-            var signal = new SignalDetails(levelAvg, level, levelMax);
+            var signal = new SignalDetails(level, levelAvg, levelMax);
             detector.SignalLevel.Signal.Set(signal);
 
             // Only the average and current levels are logged, not the max.

@@ -411,6 +411,11 @@ namespace DetectorControlPanel.UI.Microwave
 
         private void UpdateLocationButton(string text)
         {
+            // Caption and location on two lines, as on an input's settings tab.
+            btnDetectorLocation.Text = String.Format("{0}{1}{2}",
+                Properties.Resources.DetectorLocation,
+                Environment.NewLine,
+                text);
         }
     }
 

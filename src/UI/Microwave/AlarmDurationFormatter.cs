@@ -1,0 +1,13 @@
+namespace DetectorControlPanel.UI.Microwave
+{
+    /// <summary>
+    /// Shows an alarm duration in seconds, for example "5 s".
+    /// </summary>
+    class AlarmDurationFormatter : IValueFormatter
+    {
+        public string Format(int v)
+        {
+            return UiUtilities.TimeInSecondsToString(v);
+        }
+    }
+}

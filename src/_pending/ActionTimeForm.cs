@@ -1,2 +1,0 @@
-// Placeholder until the real class is written; delete this file then.
-namespace DetectorControlPanel.UI.Triboelectric { using DetectorControlPanel.UI; class ActionTimeForm : DetectorBaseForm { public ActionTimeForm(DetectorControlPanel.Model.Detector d, DetectorControlPanel.Model.DetectorParameterId id) {} public int InputIndex {get;set;} public void SetValue(DetectorControlPanel.Model.Triboelectric.ActionSeries s) {} } }

@@ -1,2 +1,0 @@
-// Placeholder until the real class is written; delete this file then.
-namespace DetectorControlPanel.UI { using DetectorControlPanel.UI; class ParameterForm : DetectorBaseForm { public ParameterForm(DetectorControlPanel.Model.Detector d, DetectorControlPanel.Model.DetectorParameterId id, DetectorControlPanel.Model.Microwave.Presets.SensitivityPresets p) {} public int InputIndex {get;set;} public void SetValues(int v, int[] vs, IValueFormatter f) {} public void SetValues(int v, int a, int b, IValueFormatter f) {} } }
