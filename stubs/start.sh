@@ -39,4 +39,5 @@ pids+=($!)
 
 echo "Detector stand-in ($type, address 1) on $detectorPort; each request it receives is logged to $log"
 echo "In Communications settings choose the port $programPort (57600 baud)"
-LD_PRELOAD=$preload mono "$program"
+# Run beside the program, so its Logs folder lands in bin/.
+(cd "$(dirname "$program")" && LD_PRELOAD=$preload mono DetectorControlPanel.exe)

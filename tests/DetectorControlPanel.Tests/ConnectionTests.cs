@@ -60,7 +60,7 @@ namespace DetectorControlPanel.Tests
 				worker.DoWork += (sender, e) => panel.Polling.DoPolling((BackgroundWorker)sender, e);
 				worker.RunWorkerAsync();
 
-				Assert.True(connected.Wait(20000));
+				Assert.True(connected.Wait(20000), "no Connected report within 20 s");
 				Assert.Equal(7, status.DetectorAddress);
 				Assert.Equal(operatingType, status.DeviceTypeId.OperatingTypeId);
 				Assert.IsType(detectorType, created);
