@@ -20,6 +20,11 @@ log=/tmp/detector-$type.log
 [ -f "$preload" ] || gcc -shared -fPIC -o "$preload" stubs/serial/ptyioctl.c -ldl
 [ -f "$program" ] && [ -f "$simulator" ] || dotnet build DetectorControlPanel.sln -nologo -v q
 
+if [ -e $programPort ]; then
+  echo "$programPort is in use: another start.sh is running" >&2
+  exit 1
+fi
+
 pids=()
 cleanup() {
   # The stand-in first, then the serial line.

@@ -47,7 +47,7 @@ namespace DetectorSimulator
 				if (tribo)
 				{
 					block[0] = (byte)(i + 1);
-					block[4] = 15;
+					block[4] = 1;
 					block[7] = 2; // fence type "Medium"
 					Put(block, 9, 35);
 					Put(block, 11, 45);
@@ -68,7 +68,7 @@ namespace DetectorSimulator
 					Put(block, 11, 20);
 					Put(block, 13, 45);
 					block[15] = 1;
-					block[16] = 10;
+					block[16] = 2;
 					block[17] = 1;
 				}
 

@@ -29,12 +29,21 @@ namespace DetectorControlPanel.Tests
 		};
 
 		/// <summary>
-		/// A control panel with its presets loaded as MainForm2 loads them, whose detector id holds
-		/// a parsed device-id reply, and the detector CreateDetector then makes.
+		/// A control panel made on a context that, unlike xunit's, does not wait for the
+		/// operation Polling starts and never completes.
+		/// </summary>
+		private static ControlPanel NewControlPanel()
+		{
+			TestSupport.UseInlineContext();
+			return new ControlPanel();
+		}
+
+		/// <summary>
+		/// Loads the presets as MainForm2 does, parses a device-id reply into the control panel's
+		/// detector id and returns the detector CreateDetector then makes.
 		/// </summary>
 		private static Detector CreateDetector(ControlPanel controlPanel, byte operatingType, byte modelCode)
 		{
-			TestSupport.UseInlineContext();
 			string presets = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Presets");
 			controlPanel.PresetsCollection.Load(Path.Combine(presets, "MicrowaveDetectors.xml"));
 			controlPanel.TriboFenceTypesPresets.Load(Path.Combine(presets, "FenceTypes.xml"));
@@ -58,7 +67,7 @@ namespace DetectorControlPanel.Tests
 		[Fact]
 		public void MicrowaveReply_GivesSensorWithSettingsTabThenAdvancedSettings()
 		{
-			using (var controlPanel = new ControlPanel())
+			using (var controlPanel = NewControlPanel())
 			{
 				var detector = Assert.IsType<MicrowaveDetector>(CreateDetector(controlPanel, 2, 0x34));
 
@@ -85,7 +94,7 @@ namespace DetectorControlPanel.Tests
 		[Fact]
 		public void TriboelectricReply_GivesOneInputViewPerInputThenAdvancedSettings()
 		{
-			using (var controlPanel = new ControlPanel())
+			using (var controlPanel = NewControlPanel())
 			{
 				var detector = Assert.IsType<TriboelectricDetector>(CreateDetector(controlPanel, 3, 2));
 
@@ -160,7 +169,7 @@ namespace DetectorControlPanel.Tests
 		[Fact]
 		public void SettingsGrid_OffersTheAvailableBaudRatesAndSettingsRefuseOthers()
 		{
-			using (var controlPanel = new ControlPanel())
+			using (var controlPanel = NewControlPanel())
 			using (var form = new SettingsForm(controlPanel))
 			{
 				PropertyDescriptor baudRate = TypeDescriptor.GetProperties(form.CommunicationSettings)["BaudRate"];
