@@ -18,7 +18,8 @@ namespace DetectorControlPanel.UI
 			InitializeComponent();
 
 			pictureBox1.Image = Resources.Logo;
-			lblVersion.Text = string.Format("{0} {1}", Resources.Version, Assembly.GetExecutingAssembly().GetName().Version.ToString(3));
+			// Resources.Version captions the detector's hardware version, so the program's stands alone.
+			lblVersion.Text = Assembly.GetExecutingAssembly().GetName().Version.ToString(3);
 		}
 
 		private void InitializeComponent()

@@ -40,11 +40,11 @@ namespace DetectorControlPanel.UI
 		{
 			InitializeComponent();
 
-			lblSerialNoLabel.SetLabelText(Resources.SerialNo);
-			lblVersionLabel.SetLabelText(Resources.Version);
-			lblAddressLabel.SetLabelText(Resources.NetworkAddress);
-			lblPowerSupplyLabel.SetLabelText(Resources.PowerSupply);
-			lblLocationLabel.SetLabelText(Resources.Location);
+			lblSerialNoLabel.Text = Resources.SerialNo;
+			lblVersionLabel.Text = Resources.Version;
+			lblAddressLabel.Text = Resources.NetworkAddress;
+			lblPowerSupplyLabel.Text = Resources.PowerSupply;
+			lblLocationLabel.Text = Resources.Location;
 
 			AddRow(lblSerialNoLabel, lblSerialNo);
 			AddRow(lblVersionLabel, lblVersion);

@@ -55,7 +55,7 @@ namespace DetectorControlPanel.UI
 			this.lblMessage.Location = new Point(9, 9);
 			this.lblMessage.Name = "lblMessage";
 			this.lblMessage.Size = new Size(466, 23);
-			this.lblMessage.TabIndex = 0;
+			this.lblMessage.TabIndex = 1;
 			this.lblMessage.TextAlign = ContentAlignment.MiddleLeft;
 			// 
 			// lblErrorMessage
@@ -64,7 +64,7 @@ namespace DetectorControlPanel.UI
 			this.lblErrorMessage.Location = new Point(9, 32);
 			this.lblErrorMessage.Name = "lblErrorMessage";
 			this.lblErrorMessage.Size = new Size(466, 36);
-			this.lblErrorMessage.TabIndex = 1;
+			this.lblErrorMessage.TabIndex = 2;
 			// 
 			// txtDetails
 			// 
@@ -75,7 +75,7 @@ namespace DetectorControlPanel.UI
 			this.txtDetails.ReadOnly = true;
 			this.txtDetails.ScrollBars = ScrollBars.Both;
 			this.txtDetails.Size = new Size(466, 236);
-			this.txtDetails.TabIndex = 2;
+			this.txtDetails.TabIndex = 3;
 			this.txtDetails.WordWrap = false;
 			// 
 			// pnlButtons
@@ -85,7 +85,7 @@ namespace DetectorControlPanel.UI
 			this.pnlButtons.Location = new Point(9, 304);
 			this.pnlButtons.Name = "pnlButtons";
 			this.pnlButtons.Size = new Size(466, 48);
-			this.pnlButtons.TabIndex = 3;
+			this.pnlButtons.TabIndex = 0;
 			// 
 			// btnClose
 			// 
