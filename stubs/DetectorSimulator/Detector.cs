@@ -228,12 +228,14 @@ namespace DetectorSimulator
 			data[0] = echo;
 			double seconds = Seconds;
 			int bins = m_tribo ? 10 : 8;
+			// Triboelectric levels are small; the scan shows them in a visible part of the axis.
+			double scale = m_tribo ? 100 : 1;
 			for (int band = 0; band < (m_tribo ? 2 : 1); band++)
 			{
 				int channel = Channel(echo / 10, band);
 				for (int i = 0; i < bins; i++)
 				{
-					double share = (bins - i) / (double)bins;
+					double share = scale * (bins - i) / bins;
 					Put(data, 1 + 40 * band + 4 * i, Level(seconds - i, channel) * share);
 					Put(data, 3 + 40 * band + 4 * i, MaxLevel(seconds, channel) * share);
 				}

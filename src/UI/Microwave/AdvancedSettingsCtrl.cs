@@ -80,7 +80,7 @@ namespace DetectorControlPanel.UI.Microwave
 
         private void ApplyUiLanguage()
         {
-            btnDetectorLocation.Text = Properties.Resources.DetectorLocation;
+            UpdateLocationButton(Detector?.InputLocations[0].Value);
         }
 
         protected override void OnInitializeModel()
