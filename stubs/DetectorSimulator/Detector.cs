@@ -1,6 +1,7 @@
 // Stands in for the detector device: its stored settings and its generated readings.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 
 namespace DetectorSimulator
@@ -8,13 +9,15 @@ namespace DetectorSimulator
 	/// <summary>
 	/// One detector: a microwave one (model code 0x34) or a triboelectric one with four inputs.
 	/// Keeps what the set commands write and answers the reads from it. Levels, signals and spectra
-	/// follow a slow wave with a little noise, and for the last 5 s of every 40 s one channel is in
-	/// alarm (triboelectric: each input and band in turn).
+	/// follow a slow wave with a little noise, and for the last 5 s of every 40 s one channel has an
+	/// intrusion (triboelectric: each input and band in turn). The alarm bits come from the levels
+	/// and the stored thresholds.
 	/// </summary>
 	class Detector
 	{
 		const int SignalSamples = 100;
 		const double SampleSeconds = 0.05;
+		const double SwingSeconds = 1.25;
 		const int MicrowaveAverage = 3000;
 		const int SupplyRaw = 260; // 12 V
 
@@ -26,7 +29,8 @@ namespace DetectorSimulator
 		readonly byte[] m_name = new byte[100];
 		byte[] m_relays;
 		bool m_calibration;
-		bool m_alarm;
+		readonly int[] m_alarmBits;
+		readonly long[] m_lastSignalSamples;
 		TimeSpan m_clockOffset;
 		readonly List<Tuple<DateTime, string>> m_log = new List<Tuple<DateTime, string>>();
 		readonly DateTime m_start = DateTime.Now;
@@ -38,6 +42,11 @@ namespace DetectorSimulator
 			m_inputCount = tribo ? 4 : 1;
 			Address = address;
 			m_parameters = new byte[m_inputCount][];
+			m_alarmBits = new int[m_inputCount];
+			// No signal was sent yet: the first reply of each channel carries SignalSamples.
+			m_lastSignalSamples = new long[2 * m_inputCount];
+			for (int i = 0; i < m_lastSignalSamples.Length; i++)
+				m_lastSignalSamples[i] = -SignalSamples;
 			for (int i = 0; i < m_inputCount; i++)
 			{
 				var block = new byte[25];
@@ -103,10 +112,13 @@ namespace DetectorSimulator
 		/// </summary>
 		public byte[] Answer(byte command, byte[] data, out byte responseId)
 		{
-			bool alarm = IsAlarm(Seconds);
-			if (alarm && !m_alarm)
-				m_log.Add(Tuple.Create(Now, m_tribo ? string.Format("Alarm, input {0} F{1}", AlarmChannel(Seconds) / 2 + 1, AlarmChannel(Seconds) % 2 + 1) : "Alarm"));
-			m_alarm = alarm;
+			for (int input = 1; input <= m_inputCount; input++)
+			{
+				int bits = AlarmBits(input);
+				if (bits != 0 && m_alarmBits[input - 1] == 0)
+					m_log.Add(Tuple.Create(Now, m_tribo ? string.Format("Alarm, input {0}", input) : "Alarm"));
+				m_alarmBits[input - 1] = bits;
+			}
 
 			responseId = command;
 			switch (command)
@@ -174,23 +186,36 @@ namespace DetectorSimulator
 		byte[] State(int input)
 		{
 			var data = new byte[10];
-			bool alarm = IsAlarm(Seconds);
+			int bits = m_alarmBits[input - 1];
 			if (m_tribo)
-			{
 				data[0] = (byte)input;
-				int channel = AlarmChannel(Seconds);
-				if (alarm && channel / 2 + 1 == input)
-					data[2] = (byte)(1 | (channel % 2 == 0 ? 2 : 4));
-			}
-			else
+			data[2] = (byte)((bits != 0 ? 1 | bits : 0) | (m_calibration ? 0x40 : 0));
+			return data;
+		}
+
+		/// <summary>
+		/// Alarm bits from the levels of the last swing against the stored thresholds. Microwave:
+		/// bits 1 to 3 for PL, LL and HL; triboelectric: bits 1 and 2 for F1 and F2.
+		/// </summary>
+		int AlarmBits(int input)
+		{
+			int count = (int)(SwingSeconds / SampleSeconds);
+			if (!m_tribo)
 			{
-				if (alarm)
-					data[2] = 0x0F;
-				if (m_calibration)
-					data[2] |= 0x40;
+				double[] levels = Levels(Seconds, 0, count);
+				double[] thresholds = MicrowaveThresholds();
+				return (levels.Max() > thresholds[0] ? 2 : 0) | (levels.Min() < thresholds[1] ? 4 : 0) | (levels.Min() < thresholds[2] ? 8 : 0);
 			}
 
-			return data;
+			int bits = 0;
+			for (int band = 0; band < 2; band++)
+			{
+				int channel = Channel(input, band);
+				if (Levels(Seconds, channel, count).Max() > Threshold(channel))
+					bits |= 2 << band;
+			}
+
+			return bits;
 		}
 
 		byte[] SignalLevel(int input)
@@ -226,16 +251,18 @@ namespace DetectorSimulator
 		{
 			var data = new byte[85];
 			data[0] = echo;
+			// Echo 0 ends a triboelectric scan; its reply has no bins.
+			if (m_tribo && echo == 0)
+				return data;
+
 			double seconds = Seconds;
 			int bins = m_tribo ? 10 : 8;
-			// Triboelectric levels are small; the scan shows them in a visible part of the axis.
-			double scale = m_tribo ? 100 : 1;
 			for (int band = 0; band < (m_tribo ? 2 : 1); band++)
 			{
 				int channel = Channel(echo / 10, band);
 				for (int i = 0; i < bins; i++)
 				{
-					double share = scale * (bins - i) / bins;
+					double share = (double)(bins - i) / bins;
 					Put(data, 1 + 40 * band + 4 * i, Level(seconds - i, channel) * share);
 					Put(data, 3 + 40 * band + 4 * i, MaxLevel(seconds, channel) * share);
 				}
@@ -245,29 +272,50 @@ namespace DetectorSimulator
 		}
 
 		/// <summary>
-		/// The last SignalSamples samples of the channel, from byte 13; microwave adds thresholds,
-		/// gain and average.
+		/// The samples of the channel taken since its previous reply, at most SignalSamples, from
+		/// byte 13; microwave adds thresholds, gain and average.
 		/// </summary>
 		byte[] Signal(byte echo)
 		{
-			var data = new byte[13 + 2 * SignalSamples];
-			data[0] = echo;
-			double seconds = Seconds;
 			int channel = Channel(echo / 10, echo % 10 - 1);
+			long sample = (long)(Seconds / SampleSeconds);
+			int count = (int)Math.Min(SignalSamples, sample - m_lastSignalSamples[channel]);
+			m_lastSignalSamples[channel] = sample;
+			var data = new byte[13 + 2 * count];
+			data[0] = echo;
 			if (!m_tribo)
 			{
-				byte[] block = m_parameters[0];
-				Put(data, 3, MicrowaveAverage * (100 + ((block[9] << 8) | block[10])) / 100);
-				Put(data, 5, MicrowaveAverage * (100 + ((block[11] << 8) | block[12])) / 100);
-				Put(data, 7, MicrowaveAverage * (100 + ((block[13] << 8) | block[14])) / 100);
+				double[] thresholds = MicrowaveThresholds();
+				for (int i = 0; i < 3; i++)
+					Put(data, 3 + 2 * i, thresholds[i]);
 				data[9] = 3;
 				Put(data, 11, MicrowaveAverage);
 			}
 
-			for (int i = 0; i < SignalSamples; i++)
-				Put(data, 13 + 2 * i, Level(seconds - (SignalSamples - 1 - i) * SampleSeconds, channel));
+			double[] levels = Levels(sample * SampleSeconds, channel, count);
+			for (int i = 0; i < count; i++)
+				Put(data, 13 + 2 * i, levels[i]);
 			return data;
 		}
+
+		/// <summary>
+		/// PL above the average, LL and HL below it, each by its stored percentage.
+		/// </summary>
+		double[] MicrowaveThresholds()
+		{
+			byte[] block = m_parameters[0];
+			return new double[]
+			{
+				MicrowaveAverage * (100 + Word(block, 9)) / 100.0,
+				MicrowaveAverage * (100 - Word(block, 11)) / 100.0,
+				MicrowaveAverage * (100 - Word(block, 13)) / 100.0,
+			};
+		}
+
+		/// <summary>
+		/// The stored triboelectric threshold of the channel's band.
+		/// </summary>
+		int Threshold(int channel) => Word(m_parameters[channel / 2], 9 + 2 * (channel % 2));
 
 		/// <summary>
 		/// Message id from 1; an id outside the log answers year 0xFF.
@@ -297,31 +345,40 @@ namespace DetectorSimulator
 
 		int Channel(int input, int band) => m_tribo ? (input - 1) * 2 + band : 0;
 
-		static bool IsAlarm(double seconds) => seconds % 40 >= 35;
+		static bool IsIntrusion(double seconds) => seconds % 40 >= 35;
 
-		int AlarmChannel(double seconds) => m_tribo ? (int)(seconds / 40) % (m_inputCount * 2) : 0;
+		int IntrusionChannel(double seconds) => m_tribo ? (int)(seconds / 40) % (m_inputCount * 2) : 0;
 
 		/// <summary>
-		/// A raw level of the channel at the moment: a 20 s wave with noise, raised while the
-		/// channel alarms.
+		/// A raw level of the channel at the moment: a 20 s wave with noise. Triboelectric: on the
+		/// scale of the band's threshold, under it at rest and past it in an intrusion; microwave:
+		/// around the average, swinging past PL above and LL and HL below in an intrusion.
 		/// </summary>
 		double Level(double seconds, int channel)
 		{
 			double wave = Math.Sin(2 * Math.PI * seconds / 20 + channel);
 			double noise = m_random.NextDouble() - 0.5;
-			bool alarm = IsAlarm(seconds) && AlarmChannel(seconds) == channel;
+			bool intrusion = IsIntrusion(seconds) && IntrusionChannel(seconds) == channel;
 			if (m_tribo)
-				return 12 + 8 * wave + 3 * noise + (alarm ? 50 : 0);
-			return MicrowaveAverage * (1 + 0.1 * wave + 0.04 * noise + (alarm ? 0.7 : 0));
+				return Threshold(channel) * (0.5 + 0.2 * wave + 0.06 * noise + (intrusion ? 1 : 0));
+			double swing = intrusion ? 0.7 * Math.Sin(2 * Math.PI * seconds / SwingSeconds) : 0;
+			return MicrowaveAverage * (1 + 0.1 * wave + 0.04 * noise + swing);
 		}
 
-		double MaxLevel(double seconds, int channel)
+		/// <summary>
+		/// The count levels of the channel up to the moment, one every SampleSeconds, oldest first.
+		/// </summary>
+		double[] Levels(double seconds, int channel, int count)
 		{
-			double max = 0;
-			for (int i = 0; i < SignalSamples; i++)
-				max = Math.Max(max, Level(seconds - i * SampleSeconds, channel));
-			return max;
+			var levels = new double[count];
+			for (int i = 0; i < count; i++)
+				levels[i] = Level(seconds - (count - 1 - i) * SampleSeconds, channel);
+			return levels;
 		}
+
+		double MaxLevel(double seconds, int channel) => Levels(seconds, channel, SignalSamples).Max();
+
+		static int Word(byte[] block, int offset) => (block[offset] << 8) | block[offset + 1];
 
 		static void Put(byte[] data, int offset, double value)
 		{
