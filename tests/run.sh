@@ -16,11 +16,14 @@ gcc -shared -fPIC -o stubs/serial/libptyioctl.so stubs/serial/ptyioctl.c -ldl
 dotnet build DetectorControlPanel.sln -nologo -v q
 
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+# MainForm2 reads its presets beside Application.ExecutablePath, which under Mono is the runner's
+# path, so the runner is run from the test output folder, where the presets are.
+output=tests/DetectorControlPanel.Tests/bin/Debug/net48
+cp "$packages/xunit.runner.console/2.9.3/tools/net48/"* "$output/"
 results=$(mktemp)
 status=0
 xvfb-run -a env LD_PRELOAD="$PWD/stubs/serial/libptyioctl.so" \
-  mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
-  tests/DetectorControlPanel.Tests/bin/Debug/net48/DetectorControlPanel.Tests.dll \
+  mono "$output/xunit.console.exe" "$output/DetectorControlPanel.Tests.dll" \
   -parallel none -xml "$results" || status=$?
 python3 - "$results" <<'PY'
 import sys, xml.etree.ElementTree as ET

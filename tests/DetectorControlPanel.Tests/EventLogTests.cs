@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DetectorControlPanel.Communication;
 using DetectorControlPanel.Model;
@@ -28,15 +29,34 @@ namespace DetectorControlPanel.Tests
 			return TestSupport.Reply(1, 97, data);
 		}
 
+		/// <summary>
+		/// The detector ControlPanel makes before the device type is known; the control panel keeps
+		/// its Messages from the log replies.
+		/// </summary>
+		private static Detector CreateDetector(ControlPanel panel)
+		{
+			Detector detector = null;
+			panel.DetectorCreated += (sender, e) => detector = e.Detector;
+			panel.CreateDetector(1, default(DeviceTypeId));
+			return detector;
+		}
+
+		/// <summary>
+		/// The request the polling sends next: its queued commands first, then its regular requests
+		/// in turn.
+		/// </summary>
+		private static Request NextRequest(Polling polling)
+		{
+			return (Request)typeof(Polling).GetMethod("GetRequest", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(polling, null);
+		}
+
 		[Fact]
 		public void EventLogRequest_FedTheLog_FillsTheMessagesAndStaysAtTheEndMarker()
 		{
 			TestSupport.UseInlineContext();
 			using (var panel = new ControlPanel())
 			{
-				Detector detector = null;
-				panel.DetectorCreated += (sender, e) => detector = e.Detector;
-				panel.CreateDetector(1, default(DeviceTypeId));
+				Detector detector = CreateDetector(panel);
 				var request = new EventLogRequest(detector, 1);
 
 				for (int i = 0; i < 5; i++)
@@ -56,37 +76,42 @@ namespace DetectorControlPanel.Tests
 		[Fact]
 		public void Clear_EmptiesTheMessagesAndReadsAgainFromTheFirst()
 		{
-			var comm = new RecordingCommunication();
-			var detector = TestSupport.Microwave(comm);
-			for (int id = 1; id <= 3; id++)
+			TestSupport.UseInlineContext();
+			using (var panel = new ControlPanel())
 			{
-				detector.Messages[id] = new EventLogMessage(id, new DateTime(2024, 3, 5, 10, 20, id), "Event " + id);
-			}
+				// Made before the form, which puts its own context on the thread.
+				Detector detector = CreateDetector(panel);
+				using (var form = new Form())
+				{
+					var view = new EventLogCtrl { Detector = detector };
+					form.Controls.Add(view);
+					form.Show();
+					view.InitializeModel();
+					view.Activate();
+					// The name and relay status requests CreateDetector queues go first.
+					NextRequest(panel.Polling);
+					NextRequest(panel.Polling);
+					var request = Assert.IsType<EventLogRequest>(NextRequest(panel.Polling));
+					for (int i = 0; i < 4; i++)
+					{
+						request.ParseResponse(LogReply(request.MessageId));
+					}
 
-			using (var form = new Form())
-			{
-				var view = new EventLogCtrl { Detector = detector };
-				form.Controls.Add(view);
-				form.Show();
-				view.InitializeModel();
-				view.Activate();
-				var request = Assert.IsType<EventLogRequest>(Assert.Single(comm.RegularRequests));
-				request.ParseResponse(LogReply(1));
-				request.ParseResponse(LogReply(2));
-				var list = (ListView)view.Controls.Find("lvMessages", true)[0];
-				view.OnTimer();
-				Assert.Equal(new[] { "3", "2", "1" }, list.Items.Cast<ListViewItem>().Select(item => item.Text));
+					var list = (ListView)view.Controls.Find("lvMessages", true)[0];
+					view.OnTimer();
+					Assert.Equal(new[] { "3", "2", "1" }, list.Items.Cast<ListViewItem>().Select(item => item.Text));
 
-				((Button)view.Controls.Find("btnClear", true)[0]).PerformClick();
-				var clear = Assert.IsType<ClearEventLogRequest>(Assert.Single(comm.Commands));
-				clear.ParseResponse(TestSupport.Reply(1, 97, new byte[] { 0, 0, 0, 1, 0xFF, 0, 0, 0, 0, 0 }));
-				view.OnTimer();
+					((Button)view.Controls.Find("btnClear", true)[0]).PerformClick();
+					var clear = Assert.IsType<ClearEventLogRequest>(NextRequest(panel.Polling));
+					clear.ParseResponse(TestSupport.Reply(1, 97, new byte[] { 0, 0, 0, 1, 0xFF, 0, 0, 0, 0, 0 }));
+					view.OnTimer();
 
-				Assert.Empty(detector.Messages);
-				Assert.Empty(list.Items);
-				Assert.Equal(1, request.MessageId);
-				view.Deactivate();
-				Assert.Empty(comm.RegularRequests);
+					Assert.Empty(detector.Messages);
+					Assert.Empty(list.Items);
+					Assert.Equal(1, request.MessageId);
+					view.Deactivate();
+					Assert.Null(NextRequest(panel.Polling));
+				}
 			}
 		}
 

@@ -2,7 +2,9 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
+using DetectorControlPanel.Communication;
 using DetectorControlPanel.Model;
 using DetectorControlPanel.Model.Microwave;
 using DetectorControlPanel.Model.Triboelectric;
@@ -19,8 +21,9 @@ namespace DetectorControlPanel.Tests
 	public class MainWindowTests
 	{
 		/// <summary>
-		/// The types the views issue defines; views other issues add are left out of the order
-		/// checks.
+		/// The views whose titles, detectors and inputs the factory tests check one by one; the
+		/// signal, scan, noise immunity test and event log views are checked by their place in the
+		/// order only.
 		/// </summary>
 		private static readonly Type[] BaseViewTypes =
 		{
@@ -74,12 +77,14 @@ namespace DetectorControlPanel.Tests
 				var pairs = DetectorViewFactory.CreateViews(controlPanel, detector);
 
 				Assert.All(pairs, p => Assert.Equal(0, p.Item2));
+				Assert.Equal(new[] { typeof(SensorCtrl), typeof(AdvancedSettingsCtrl), typeof(EventLogCtrl) }, pairs.Select(p => p.Item1.GetType()));
 				var views = BaseViews(pairs.Select(p => p.Item1));
-				Assert.Equal(new[] { typeof(SensorCtrl), typeof(AdvancedSettingsCtrl) }, views.Select(v => v.GetType()));
-				Assert.Same(views[0], pairs[0].Item1);
 				var sensor = (SensorCtrl)views[0];
 				Assert.Equal(detector.ModelInfo.ModelName, sensor.Title);
 				Assert.Same(detector, sensor.Detector);
+				Assert.Equal(
+					new[] { typeof(DetectorParametersCtrl), typeof(UI.Microwave.SignalCtrl), typeof(UI.Microwave.ScanCtrl), typeof(NoiseImmunityTestCtrl) },
+					sensor.Views.Select(v => v.GetType()));
 				var settings = Assert.IsType<DetectorParametersCtrl>(Assert.Single(BaseViews(sensor.Views)));
 				Assert.Equal(Resources.Settings, settings.Title);
 				Assert.Same(detector, settings.Detector);
@@ -101,17 +106,19 @@ namespace DetectorControlPanel.Tests
 				var pairs = DetectorViewFactory.CreateViews(controlPanel, detector);
 
 				Assert.All(pairs, p => Assert.Equal(0, p.Item2));
-				var views = BaseViews(pairs.Select(p => p.Item1));
 				Assert.Equal(
-					new[] { typeof(InputCtrl), typeof(InputCtrl), typeof(InputCtrl), typeof(InputCtrl), typeof(AdvancedSettingsCtrl) },
-					views.Select(v => v.GetType()));
-				Assert.Same(views[0], pairs[0].Item1);
+					new[] { typeof(InputCtrl), typeof(InputCtrl), typeof(InputCtrl), typeof(InputCtrl), typeof(AdvancedSettingsCtrl), typeof(EventLogCtrl) },
+					pairs.Select(p => p.Item1.GetType()));
+				var views = BaseViews(pairs.Select(p => p.Item1));
 				for (int i = 0; i < 4; i++)
 				{
 					var input = (InputCtrl)views[i];
 					Assert.Equal(string.Format("{0} {1}", Resources.Input, i + 1), input.Title);
 					Assert.Equal(i, input.InputIndex);
 					Assert.Same(detector, input.Detector);
+					Assert.Equal(
+						new[] { typeof(InputSettingsCtrl), typeof(UI.Triboelectric.SignalCtrl), typeof(UI.Triboelectric.SignalCtrl), typeof(UI.Triboelectric.ScanCtrl), typeof(UI.Triboelectric.ScanCtrl) },
+						input.Views.Select(v => v.GetType()));
 					var settings = Assert.IsType<InputSettingsCtrl>(Assert.Single(BaseViews(input.Views)));
 					Assert.Equal(Resources.Settings, settings.Title);
 					Assert.Equal(i, settings.InputIndex);
@@ -122,6 +129,33 @@ namespace DetectorControlPanel.Tests
 				Assert.Same(controlPanel, advanced.ControlPanel);
 				Assert.Same(detector, advanced.Detector);
 				Assert.Equal(typeof(DetectorInfoCtrl), DetectorViewFactory.CreateInfoView(detector).GetType());
+			}
+		}
+
+		/// <summary>
+		/// State replies as Polling parses them: application state in byte 2 (1 is alarm), hardware
+		/// state in byte 4 (0x80 is a hardware failure).
+		/// </summary>
+		[Fact]
+		public void StateReplies_WithAnAlarmAndAHardwareFailure_ReachTheSensorNode()
+		{
+			var detector = TestSupport.Microwave(new RecordingCommunication());
+			var request = new DeviceStateRequest(detector);
+			using (var tree = new NavigationTreeView())
+			using (var sensor = new SensorCtrl { Detector = detector })
+			{
+				var node = new DetectorViewTreeNode(sensor);
+				tree.Nodes.Add(node);
+				sensor.InitializeModel();
+				var view = (IDetectorView)node.Tag;
+
+				request.ParseResponse(TestSupport.Reply(1, 0x20, new byte[] { 0, 0, 0x01, 0, 0, 0, 0, 0, 0, 0 }));
+				Assert.Equal("ALARM", view.Status);
+				Assert.Equal("StatusAlarm", node.ImageKey);
+
+				request.ParseResponse(TestSupport.Reply(1, 0x20, new byte[] { 0, 0, 0, 0, 0x80, 0, 0, 0, 0, 0 }));
+				Assert.Equal(Resources.HardwareFailure, view.Status);
+				Assert.Equal("StatusWarning", node.ImageKey);
 			}
 		}
 
@@ -163,6 +197,42 @@ namespace DetectorControlPanel.Tests
 				info.OnTimer();
 
 				Assert.Equal(string.Empty, info.VoltageError(voltageLabel));
+			}
+		}
+
+		/// <summary>
+		/// The window is shown once the detector answers and before it stops, so its timer has to
+		/// bring the timeouts that follow.
+		/// </summary>
+		[Fact]
+		public void StatisticsWindow_ShowsThePollingsCountersAndFollowsThemOnItsTimer()
+		{
+			long sent = CommunicationStatistics.SentPacketCount;
+			long received = CommunicationStatistics.ReceivedPacketCount;
+			TestSupport.UseInlineContext();
+			using (var standIn = new DetectorStandIn("microwave"))
+			using (var controlPanel = new ControlPanel())
+			{
+				var connected = new ManualResetEventSlim();
+				BackgroundWorker worker = TestSupport.StartPolling(controlPanel, standIn.ProgramPort, connected);
+				bool isConnected = connected.Wait(20000);
+				using (var form = new CommunicationStatisticsForm())
+				{
+					form.Show();
+					long timeouts = CommunicationStatistics.TimeoutCount;
+					standIn.StopAnswering();
+					bool isTimedOut = SpinWait.SpinUntil(() => CommunicationStatistics.TimeoutCount > timeouts, 5000);
+					TestSupport.StopPolling(worker);
+					string[] counters = new[] { CommunicationStatistics.SentPacketCount, CommunicationStatistics.ReceivedPacketCount, CommunicationStatistics.TimeoutCount }
+						.Select(count => count.ToString()).ToArray();
+					Func<string[]> shown = () => new[] { "lblSent", "lblReceived", "lblTimeouts" }.Select(name => form.Controls.Find(name, true)[0].Text).ToArray();
+					TestSupport.PumpUntil(() => shown().SequenceEqual(counters), 3000);
+
+					Assert.True(isConnected, "no Connected report within 20 s");
+					Assert.True(isTimedOut, "no timeout within 5 s after the detector stopped");
+					Assert.True(CommunicationStatistics.SentPacketCount > sent && CommunicationStatistics.ReceivedPacketCount > received, "no exchange counted");
+					Assert.Equal(counters, shown());
+				}
 			}
 		}
 

@@ -85,6 +85,7 @@ namespace DetectorControlPanel.Tests
 		public void ZoomStopsAtOneAndTwentyAndTheSettingFollows()
 		{
 			var detector = TestSupport.Tribo(new RecordingCommunication());
+			int savedZoom = Properties.Settings.Default.ScanZoom;
 			using (var form = new Form())
 			using (var view = new UI.Triboelectric.ScanCtrl(FrequencyBand.F1) { Detector = detector })
 			{
@@ -94,18 +95,25 @@ namespace DetectorControlPanel.Tests
 				Button zoomIn = Button(view, "btnZoomIn");
 				Button zoomOut = Button(view, "btnZoomOut");
 
-				for (int i = 0; i < 25; i++)
-					zoomIn.PerformClick();
-				Assert.Equal(20, Properties.Settings.Default.ScanZoom);
-				Assert.Equal(65535.0 / 20, chart.ChartAreas[0].AxisY.Maximum);
-				Assert.False(zoomIn.Enabled);
+				try
+				{
+					for (int i = 0; i < 25; i++)
+						zoomIn.PerformClick();
+					Assert.Equal(20, Properties.Settings.Default.ScanZoom);
+					Assert.Equal(65535.0 / 20, chart.ChartAreas[0].AxisY.Maximum);
+					Assert.False(zoomIn.Enabled);
 
-				for (int i = 0; i < 25; i++)
-					zoomOut.PerformClick();
-				Assert.Equal(1, Properties.Settings.Default.ScanZoom);
-				Assert.Equal(65535.0, chart.ChartAreas[0].AxisY.Maximum);
-				Assert.False(zoomOut.Enabled);
-				Assert.True(zoomIn.Enabled);
+					for (int i = 0; i < 25; i++)
+						zoomOut.PerformClick();
+					Assert.Equal(1, Properties.Settings.Default.ScanZoom);
+					Assert.Equal(65535.0, chart.ChartAreas[0].AxisY.Maximum);
+					Assert.False(zoomOut.Enabled);
+					Assert.True(zoomIn.Enabled);
+				}
+				finally
+				{
+					Properties.Settings.Default.ScanZoom = savedZoom;
+				}
 			}
 		}
 

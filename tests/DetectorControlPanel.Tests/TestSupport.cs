@@ -1,6 +1,11 @@
+using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using DetectorControlPanel.Communication;
 using DetectorControlPanel.Model;
 using DetectorControlPanel.Model.Microwave;
@@ -8,6 +13,7 @@ using DetectorControlPanel.Model.Microwave.Presets;
 using DetectorControlPanel.Model.Triboelectric;
 using DetectorControlPanel.Model.Triboelectric.Presets;
 using DetectorControlPanel.Protocol;
+using DetectorControlPanel.Settings;
 
 namespace DetectorControlPanel.Tests
 {
@@ -47,11 +53,15 @@ namespace DetectorControlPanel.Tests
 	}
 
 	/// <summary>
-	/// Builds packets as the serial line carries them, and detectors the way ControlPanel does.
+	/// Builds packets as the serial line carries them, and detectors the way ControlPanel does;
+	/// runs polling and the programs that stand in for the detector and the serial line.
 	/// </summary>
 	internal static class TestSupport
 	{
 		public static readonly Encoding Encoding = Encoding.GetEncoding(1251);
+
+		public static readonly string Stubs = Path.GetFullPath(
+			Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "stubs"));
 
 		/// <summary>
 		/// Makes model events run inline on the calling thread; call before creating a model.
@@ -154,6 +164,82 @@ namespace DetectorControlPanel.Tests
 			var detector = new TriboelectricDetector(id, communication, FencePresets());
 			detector.DetectorAddress.Set(1);
 			return detector;
+		}
+
+		/// <summary>
+		/// Runs the control panel's polling on the port at 57600 baud in a background worker, joined
+		/// as MainForm2 joins it: a Connected report creates the detector, then sets connected.
+		/// </summary>
+		public static BackgroundWorker StartPolling(ControlPanel panel, string portName, ManualResetEventSlim connected)
+		{
+			panel.Initialize();
+			panel.Polling.CommunicationStatusChanged += (sender, e) =>
+			{
+				if (e.CommunicationStatus == CommunicationStatus.Connected)
+				{
+					panel.CreateDetector(e.DetectorAddress, e.DeviceTypeId);
+					connected.Set();
+				}
+			};
+			panel.Polling.SetSettings(new CommunicationSettings(panel) { PortName = portName, BaudRate = 57600, DetectorAddress = 253 });
+			var worker = new BackgroundWorker { WorkerSupportsCancellation = true };
+			worker.DoWork += (sender, e) => panel.Polling.DoPolling((BackgroundWorker)sender, e);
+			worker.RunWorkerAsync();
+			return worker;
+		}
+
+		public static void StopPolling(BackgroundWorker worker)
+		{
+			worker.CancelAsync();
+			SpinWait.SpinUntil(() => !worker.IsBusy, 5000);
+		}
+
+		/// <summary>
+		/// Pumps the window messages until the condition holds or the milliseconds have passed, and
+		/// returns the condition.
+		/// </summary>
+		public static bool PumpUntil(Func<bool> condition, int milliseconds)
+		{
+			var watch = Stopwatch.StartNew();
+			while (!condition() && watch.ElapsedMilliseconds < milliseconds)
+			{
+				Application.DoEvents();
+				Thread.Sleep(10);
+			}
+
+			return condition();
+		}
+
+		/// <summary>
+		/// Starts the program with the pty library preloaded and its output discarded.
+		/// </summary>
+		public static Process Start(string fileName, string arguments)
+		{
+			var info = new ProcessStartInfo(fileName, arguments)
+			{
+				UseShellExecute = false,
+				RedirectStandardOutput = true,
+			};
+			info.EnvironmentVariables["LD_PRELOAD"] = Path.Combine(Stubs, "serial", "libptyioctl.so");
+			Process process = Process.Start(info);
+			process.BeginOutputReadLine();
+			return process;
+		}
+
+		public static void Stop(Process process)
+		{
+			if (process == null)
+			{
+				return;
+			}
+
+			if (!process.HasExited)
+			{
+				process.Kill();
+			}
+
+			process.WaitForExit();
+			process.Dispose();
 		}
 	}
 }
