@@ -19,6 +19,9 @@ namespace DetectorSimulator
 		const double SampleSeconds = 0.05;
 		const double SwingSeconds = 1.25;
 		const int MicrowaveAverage = 3000;
+		const int TriboelectricRest = 200; // under the thresholds stored at the start
+		const int TriboelectricIntrusion = 450; // adds up past the fence types' thresholds
+		const int TriboelectricScanFactor = 10; // onto the scan chart's 16-bit ADC scale
 		const int SupplyRaw = 260; // 12 V
 
 		static readonly Encoding m_encoding = Encoding.GetEncoding(1251);
@@ -57,9 +60,9 @@ namespace DetectorSimulator
 				{
 					block[0] = (byte)(i + 1);
 					block[4] = 1;
-					block[7] = 2; // fence type "Medium"
-					Put(block, 9, 35);
-					Put(block, 11, 45);
+					block[7] = 2; // fence type "Medium" and its thresholds
+					Put(block, 9, 350);
+					Put(block, 11, 450);
 					block[15] = 15;
 					block[16] = 10;
 					block[17] = 30;
@@ -245,7 +248,8 @@ namespace DetectorSimulator
 
 		/// <summary>
 		/// Microwave: eight bins from byte 1; triboelectric: ten F1 bins from byte 1 and ten F2
-		/// bins from byte 41 of the input in the echo. Each bin is the current value, then the maximum.
+		/// bins from byte 41 of the input in the echo, the levels times TriboelectricScanFactor. Each
+		/// bin is the current value, then the maximum.
 		/// </summary>
 		byte[] Scan(byte echo)
 		{
@@ -257,12 +261,13 @@ namespace DetectorSimulator
 
 			double seconds = Seconds;
 			int bins = m_tribo ? 10 : 8;
+			double factor = m_tribo ? TriboelectricScanFactor : 1;
 			for (int band = 0; band < (m_tribo ? 2 : 1); band++)
 			{
 				int channel = Channel(echo / 10, band);
 				for (int i = 0; i < bins; i++)
 				{
-					double share = (double)(bins - i) / bins;
+					double share = factor * (bins - i) / bins;
 					Put(data, 1 + 40 * band + 4 * i, Level(seconds - i, channel) * share);
 					Put(data, 3 + 40 * band + 4 * i, MaxLevel(seconds, channel) * share);
 				}
@@ -350,9 +355,10 @@ namespace DetectorSimulator
 		int IntrusionChannel(double seconds) => m_tribo ? (int)(seconds / 40) % (m_inputCount * 2) : 0;
 
 		/// <summary>
-		/// A raw level of the channel at the moment: a 20 s wave with noise. Triboelectric: on the
-		/// scale of the band's threshold, under it at rest and past it in an intrusion; microwave:
-		/// around the average, swinging past PL above and LL and HL below in an intrusion.
+		/// A raw level of the channel at the moment: a 20 s wave with noise. Triboelectric: on a
+		/// fixed scale, about TriboelectricRest at rest and TriboelectricIntrusion more in an
+		/// intrusion; microwave: around the average, swinging past PL above and LL and HL below in
+		/// an intrusion.
 		/// </summary>
 		double Level(double seconds, int channel)
 		{
@@ -360,7 +366,7 @@ namespace DetectorSimulator
 			double noise = m_random.NextDouble() - 0.5;
 			bool intrusion = IsIntrusion(seconds) && IntrusionChannel(seconds) == channel;
 			if (m_tribo)
-				return Threshold(channel) * (0.5 + 0.2 * wave + 0.06 * noise + (intrusion ? 1 : 0));
+				return TriboelectricRest * (1 + 0.2 * wave + 0.06 * noise) + (intrusion ? TriboelectricIntrusion : 0);
 			double swing = intrusion ? 0.7 * Math.Sin(2 * Math.PI * seconds / SwingSeconds) : 0;
 			return MicrowaveAverage * (1 + 0.1 * wave + 0.04 * noise + swing);
 		}
