@@ -175,9 +175,13 @@ namespace DetectorControlPanel
                 m_controlPanel.Polling.CommunicationStatusChanged -= OnCommunicationStatusChanged;
                 if (m_backgroundWorker.IsBusy)
                 {
-                    // This only requests cancellation and does not wait for the polling loop to
-                    // finish.
+                    // Waits, as a change of the settings does, for the polling loop to finish
+                    // before the control panel below is torn down.
                     m_backgroundWorker.CancelAsync();
+                    while (m_backgroundWorker.IsBusy)
+                    {
+                        Application.DoEvents();
+                    }
                 }
 
                 m_controlPanel.Uninitialize();
@@ -197,13 +201,14 @@ namespace DetectorControlPanel
                 m_detectorInfoCtrl.UninitializeModel();
                 m_detectorInfoCtrl.Detector = null;
                 m_detectorInfoCtrl.Dispose();
+                m_views.Remove(m_detectorInfoCtrl);
                 m_detectorInfoCtrl = null;
             }
 
             navigationTreeView1.Nodes.Clear();
 
-            // The info control is also in m_views, so it is torn down here together with the
-            // navigation views.
+            // The info control was taken out of m_views above, so only the navigation views are
+            // torn down here.
             foreach (IDetectorView view in m_views)
             {
                 view.Deactivate();

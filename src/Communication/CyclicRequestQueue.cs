@@ -91,14 +91,15 @@ namespace DetectorControlPanel.Communication
 
     public Request GetNext()
     {
-      m_lock.EnterReadLock();
+      // The write lock, because taking the next request advances m_currentIndex.
+      m_lock.EnterWriteLock();
       try
       {
         return GetNextThreadUnsafe();
       }
       finally
       {
-        m_lock.ExitReadLock();
+        m_lock.ExitWriteLock();
       }
     }
 

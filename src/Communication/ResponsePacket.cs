@@ -94,9 +94,9 @@ namespace DetectorControlPanel.Communication
         return String.Empty;
       }
 
-      result = result.Trim();
-      // Removes whitespace first and NUL padding second.
+      // Removes NUL padding first and whitespace second, so spaces before the NULs go too.
       result = result.Trim('\0');
+      result = result.Trim();
       return result;
     }
 

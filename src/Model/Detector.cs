@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 
 using DetectorControlPanel.Communication;
@@ -133,7 +134,8 @@ namespace DetectorControlPanel.Model
             // StreamWriter overwrites any existing file at this path.
             using (var writer = new StreamWriter(filePath))
             {
-                for (var count = m_messages.Count; count >= 0; count--)
+                // From the highest id down, so ids above the number of messages are written too.
+                for (var count = m_messages.Keys.DefaultIfEmpty().Max(); count >= 0; count--)
                 {
                     EventLogMessage message;
                     if (m_messages.TryGetValue(count, out message))

@@ -310,6 +310,7 @@ namespace DetectorControlPanel.Protocol
 
     private void NotifyCommunicationStatusChanged(byte responseAddress, DeviceTypeId typeId)
     {
+      m_communicationStatus = CommunicationStatus.Connected;
       var args = new CommunicationStatusChangedEventArgs(responseAddress, typeId);
       NotifyCommunicationStatusChanged(args);
     }

@@ -38,6 +38,12 @@ namespace DetectorControlPanel.Settings
                 return Int32.Parse(s);
             }
 
+            // An int, which CanConvertFrom accepts, is already a baud rate.
+            if (value is int)
+            {
+                return value;
+            }
+
             return base.ConvertFrom(context, culture, value);
         }
 

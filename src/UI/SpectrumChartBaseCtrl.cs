@@ -335,6 +335,7 @@ namespace DetectorControlPanel.UI
 						g.DrawString(labelText, area.AxisX.LabelStyle.Font, foreBrush, rectLabel, labelDrawFormat);
 				}
 			}
+			labelDrawFormat.Dispose();
 		}
 
 		private void PaintCurrentLevel(ChartPaintEventArgs e)

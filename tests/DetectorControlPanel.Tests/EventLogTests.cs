@@ -123,6 +123,8 @@ namespace DetectorControlPanel.Tests
 			{
 				detector.Messages[id] = new EventLogMessage(id, new DateTime(2024, 3, 5, 10, 20, id), "Event " + id);
 			}
+			// After the detector's log wrapped, ids run past the number of messages.
+			detector.Messages[7] = new EventLogMessage(7, new DateTime(2024, 3, 5, 10, 20, 7), "Event 7");
 
 			string path = Path.GetTempFileName();
 			try
@@ -131,6 +133,7 @@ namespace DetectorControlPanel.Tests
 
 				Assert.Equal(new[]
 				{
+					"0007\t05.03.2024 10:20:07\tEvent 7",
 					"0003\t05.03.2024 10:20:03\tEvent 3",
 					"0002\t05.03.2024 10:20:02\tEvent 2",
 					"0001\t05.03.2024 10:20:01\tEvent 1"

@@ -72,6 +72,9 @@ namespace DetectorControlPanel.Tests
 				SpectrumChartBaseCtrl chart = Chart(view);
 				Assert.Equal(Enumerable.Range(50, 10).Select(v => (ushort)v), CurrentLevels(chart));
 				Assert.Equal(Enumerable.Range(0x2000, 10).Select(v => (double)v), chart.Series["MaxLevel"].Points.Select(p => p.YValues[0]));
+				// Every input goes to Alarm but the scanned one, which is marked as being scanned.
+				Assert.Equal(new[] { Model.Mode.Alarm, Model.Mode.Alarm, Model.Mode.Calibration, Model.Mode.Alarm },
+					detector.Inputs.Select(input => input.Mode.Value));
 
 				view.Deactivate();
 				Assert.Empty(comm.RegularRequests);

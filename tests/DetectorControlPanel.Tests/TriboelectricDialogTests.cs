@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using DetectorControlPanel.Model;
 using DetectorControlPanel.Model.Triboelectric;
 using DetectorControlPanel.Protocol.Triboelectric;
+using DetectorControlPanel.UI;
 using DetectorControlPanel.UI.Triboelectric;
 using Xunit;
 
@@ -41,6 +42,30 @@ namespace DetectorControlPanel.Tests
 
 			byte[] bytes = TestSupport.RequestBytes(communication.Commands.Single());
 			Assert.Equal(new byte[] { 15, 3 }, new[] { bytes[4 + 19], bytes[4 + 21] });
+		}
+
+		/// <summary>
+		/// Byte 5 of input 1 holds the Special method's bits 0 and 1 beside alarm rule AND and
+		/// temperature correction ON.
+		/// </summary>
+		[Fact]
+		public void SetupMethodManualAfterSpecial_ClearsBothBitsOfTheSpecialMethodOnly()
+		{
+			var communication = new RecordingCommunication();
+			var detector = TestSupport.Tribo(communication);
+			var data = new byte[25];
+			data[5] = 0x0F;
+			data[6] = SetupMethod.Special;
+			LoadInput(detector, 1, data);
+
+			using (var form = new SetupMethodForm(detector))
+			{
+				form.SetValues(SetupMethod.Manual, new[] { 0, 1, 2 }, new SetupMethodFormatter());
+				Close(form, DialogResult.OK);
+			}
+
+			byte[] bytes = TestSupport.RequestBytes(communication.Commands.Single());
+			Assert.Equal(new byte[] { 0x0C, SetupMethod.Manual }, new[] { bytes[4 + 5], bytes[4 + 6] });
 		}
 
 		[Fact]

@@ -71,7 +71,8 @@ namespace DetectorControlPanel.Protocol.Triboelectric
                     inputIndex, Detector.Inputs.Count));
             }
             var input = Detector.Inputs[inputIndex];
-            input.Mode.Set(Model.Mode.Alarm);
+            // The scanned input alone is marked as being scanned.
+            input.Mode.Set(Model.Mode.Calibration);
 
             var currentSignal = new ushort[10];
             var maxSignal = new ushort[10];

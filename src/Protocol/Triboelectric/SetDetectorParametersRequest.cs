@@ -72,15 +72,14 @@ namespace DetectorControlPanel.Protocol.Triboelectric
             {
                 writer.WriteByte(6, (byte)value);
 
-                // Setup method 2 sets bits 0 and 1 of byte 5. Any other value clears only bit 1
-                // (0xFD) and leaves bit 0 as it was.
+                // Setup method 2 sets bits 0 and 1 of byte 5. Any other value clears both.
                 if (value == 2)
                 {
                     writer.WriteMaskOr(5, 0x03);
                 }
                 else
                 {
-                    writer.WriteMaskAnd(5, 0xFD);
+                    writer.WriteMaskAnd(5, 0xFC);
                 }
             }
 

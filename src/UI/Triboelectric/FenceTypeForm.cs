@@ -320,7 +320,7 @@ namespace DetectorControlPanel.UI.Triboelectric
 			this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50F));
 			this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 20F));
 			this.tableLayoutPanel1.Controls.Add(this.pictureBox3, 0, 1);
-			this.tableLayoutPanel1.Controls.Add(this.pictureBox2, 0, 0);
+			this.tableLayoutPanel1.Controls.Add(this.pictureBox2, 1, 0);
 			this.tableLayoutPanel1.Controls.Add(this.pictureBox1, 0, 0);
 			this.tableLayoutPanel1.Dock = DockStyle.Fill;
 			this.tableLayoutPanel1.Location = new Point(150, 0);

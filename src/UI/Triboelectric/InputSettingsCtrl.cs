@@ -15,6 +15,7 @@ namespace DetectorControlPanel.UI.Triboelectric
     {
         #region Fields
         private int m_gain;
+        private System.Drawing.Font m_boldFont;
         private System.ComponentModel.IContainer components;
         private Button btnDetectorLocation;
         private Button btnSetupMethod;
@@ -71,6 +72,9 @@ namespace DetectorControlPanel.UI.Triboelectric
             var boldFont = new System.Drawing.Font(Font, System.Drawing.FontStyle.Bold);
             this.lblOvercomeLbl.Font     = boldFont;
             this.lblDestructionLbl.Font  = boldFont;
+            // The labels no longer use the previous bold font, so its handle is released.
+            m_boldFont?.Dispose();
+            m_boldFont = boldFont;
         }
 
         private void ApplyUiLanguage()
