@@ -141,7 +141,7 @@ namespace DetectorControlPanel
             // The status bar is refreshed on every idle pass, not only when settings change.
             Application.Idle += OnApplicationIdle;
 
-            Globalization.CultureManager.Instance.CurrentCultureChnaged += OnCurrentCultureChanged;
+            Globalization.CultureManager.Instance.CurrentCultureChanged += OnCurrentCultureChanged;
             ApplyUiLanguage();
         }
 
@@ -297,7 +297,7 @@ namespace DetectorControlPanel
             // Application.Idle and the culture manager outlive the form, so their handlers must be
             // removed here.
             Application.Idle -= OnApplicationIdle;
-            Globalization.CultureManager.Instance.CurrentCultureChnaged -= OnCurrentCultureChanged;
+            Globalization.CultureManager.Instance.CurrentCultureChanged -= OnCurrentCultureChanged;
 
             base.OnClosed(e);
 

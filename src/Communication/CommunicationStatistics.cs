@@ -30,7 +30,7 @@ namespace DetectorControlPanel.Communication
             Interlocked.Increment(ref m_sentPacketCount);
         }
 
-        public static void OnPackedReceived()
+        public static void OnPacketReceived()
         {
             Interlocked.Increment(ref m_receivedPacketCount);
         }

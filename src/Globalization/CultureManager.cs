@@ -7,7 +7,7 @@ namespace DetectorControlPanel.Globalization
 {
 	/// <summary>
 	/// Single point for culture changing. 
-	/// Manages CultureInfo.CurrentUICulture property and raise CurrentCultureChnaged when culture is changed.
+	/// Manages CultureInfo.CurrentUICulture property and raise CurrentCultureChanged when culture is changed.
 	/// </summary>
 	class CultureManager
 	{
@@ -39,12 +39,12 @@ namespace DetectorControlPanel.Globalization
 		#endregion
 
 		#region Events
-		public event EventHandler CurrentCultureChnaged;
+		public event EventHandler CurrentCultureChanged;
 
-		private void OnCurrentCultureChnaged()
+		private void OnCurrentCultureChanged()
 		{
 			// Listeners receive a null sender, not the manager.
-			CurrentCultureChnaged?.Invoke(null, EventArgs.Empty);
+			CurrentCultureChanged?.Invoke(null, EventArgs.Empty);
 		}
 		#endregion
 
@@ -115,7 +115,7 @@ namespace DetectorControlPanel.Globalization
 				CultureInfo.DefaultThreadCurrentUICulture = culture;
 				CultureInfo.DefaultThreadCurrentCulture = culture;
 
-				OnCurrentCultureChnaged();
+				OnCurrentCultureChanged();
 			}
 		}
 

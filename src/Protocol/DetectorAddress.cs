@@ -7,7 +7,7 @@ namespace DetectorControlPanel.Protocol
   /// </summary>
   internal struct DetectorAddress : IEquatable<DetectorAddress>
   {
-    public const int MinlValue = 1;
+    public const int MinValue = 1;
 
     public const int MaxValue = 250;
 

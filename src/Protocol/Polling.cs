@@ -498,7 +498,7 @@ namespace DetectorControlPanel.Protocol
 
       // Saving timestamp and bytes count
       m_packetReader.UpdateTimeStamp();
-      CommunicationStatistics.OnPackedReceived();
+      CommunicationStatistics.OnPacketReceived();
 
       // Log received packet
       Logger.CommunicationLog.Info(BufferToString("Rcv:", m_receiveBuffer, m_totalBytesRead));

@@ -59,7 +59,7 @@ namespace DetectorControlPanel.UI
 
 		string IValueFormatter.Format(int v)
 		{
-			return Model.Microwave.SetupMethod.ToSting(v);
+			return Model.Microwave.SetupMethod.ToString(v);
 		}
 
 		protected override void OnBeforeSendSetParametersRequest(int value, ParameterSet set)
@@ -86,7 +86,7 @@ namespace DetectorControlPanel.UI
 				FenceType fenceType = m_fenceTypePresets.GetNearestFenceType(
 					m_triboelectricDetector.Inputs[InputIndex].Parameters.FenceTypeId.Value);
 				set.SetParameter(DetectorParameterId.FenceType, fenceType.FenceTypeId);
-				FenceTypeUtilities.SetFenceTypeParametres(set, fenceType);
+				FenceTypeUtilities.SetFenceTypeParameters(set, fenceType);
 			}
 		}
 	}

@@ -23,7 +23,7 @@ namespace DetectorControlPanel.UI
 
 		// constants
 		private const int DeltaSpacing = 3;                         // vert line spacing beteen interval levels
-		private const int LeveleLineHeight = 2;						// height of level lines
+		private const int LevelLineHeight = 2;						// height of level lines
 		private const int MaxLevel = ushort.MaxValue;				// max level of adc sample
 
 		// zooming
@@ -354,7 +354,7 @@ namespace DetectorControlPanel.UI
 				return;
 
 			const string areaName = "Levels";
-			// yPos is the top of the marker, and the bar extends LeveleLineHeight pixels below it.
+			// yPos is the top of the marker, and the bar extends LevelLineHeight pixels below it.
 			float yPos = (float)graphics.GetPositionFromAxis(areaName, AxisName.Y, level);
 			float xStart = (float)graphics.GetPositionFromAxis(areaName, AxisName.X, index + 1 - 0.5);
 			float xEnd = (float)graphics.GetPositionFromAxis(areaName, AxisName.X, index + 1 + 0.5);
@@ -369,9 +369,9 @@ namespace DetectorControlPanel.UI
 
 			Color currentColor = UiUtilities.SpectrumCurrentLevel;
 			using (Pen currentPen = new Pen(currentColor, 1))
-				graphics.Graphics.DrawRectangle(currentPen, pt1.X + DeltaSpacing, pt1.Y, pt2.X - pt1.X - DeltaSpacing * 2, LeveleLineHeight);
+				graphics.Graphics.DrawRectangle(currentPen, pt1.X + DeltaSpacing, pt1.Y, pt2.X - pt1.X - DeltaSpacing * 2, LevelLineHeight);
 			using (Brush currentBrush = new SolidBrush(currentColor))
-				graphics.Graphics.FillRectangle(currentBrush, pt1.X + DeltaSpacing, pt1.Y, pt2.X - pt1.X - DeltaSpacing * 2, LeveleLineHeight);
+				graphics.Graphics.FillRectangle(currentBrush, pt1.X + DeltaSpacing, pt1.Y, pt2.X - pt1.X - DeltaSpacing * 2, LevelLineHeight);
 		}
 
 		private int GetZoomFromSettings()

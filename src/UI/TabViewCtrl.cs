@@ -25,14 +25,14 @@ namespace DetectorControlPanel.UI
 		/// <summary>
 		/// Hidden pages are taken out of TabPages but kept here so ShowView can add them back.
 		/// </summary>
-		private List<TabPage> m_hiddedTabPages;
+		private List<TabPage> m_hiddenTabPages;
 
 		public TabViewCtrl()
 		{
 			m_activeView = null;
 			m_views = new List<IDetectorView>();
 			m_isActivated = false;
-			m_hiddedTabPages = new List<TabPage>();
+			m_hiddenTabPages = new List<TabPage>();
 		}
 
 		public string Title { get; set; }
@@ -115,7 +115,7 @@ namespace DetectorControlPanel.UI
 		{
 			if (show)
 			{
-				foreach (TabPage page in m_hiddedTabPages)
+				foreach (TabPage page in m_hiddenTabPages)
 				{
 					// Matches only a page whose single control is the view. An unknown view, or
 					// one already in the requested state, leaves everything unchanged.
@@ -125,7 +125,7 @@ namespace DetectorControlPanel.UI
 						TabPages.Add(page);
 						// Returning right after changing the list being enumerated prevents the
 						// enumerator from throwing.
-						m_hiddedTabPages.Remove(page);
+						m_hiddenTabPages.Remove(page);
 
 						// done
 						return;
@@ -140,7 +140,7 @@ namespace DetectorControlPanel.UI
 					{
 						// remove the tab
 						TabPages.Remove(page);
-						m_hiddedTabPages.Add(page);
+						m_hiddenTabPages.Add(page);
 
 						// done
 						return;

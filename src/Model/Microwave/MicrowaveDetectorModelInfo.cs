@@ -18,7 +18,7 @@ namespace DetectorControlPanel.Model.Microwave
 			: base(OperatingTypeId.Microwave)
 		{
 			m_rawAntennaType = rawAntennaType;
-			ZonaLength = zoneLength;
+			ZoneLength = zoneLength;
 			m_presetsCollection = presets;
 		}
 
@@ -46,7 +46,7 @@ namespace DetectorControlPanel.Model.Microwave
 			}
 		}
 
-		public int ZonaLength { get; }
+		public int ZoneLength { get; }
 
 		/// <summary>
 		/// Never throws. An unknown antenna or a failed lookup is written to the console and gives
@@ -182,7 +182,7 @@ namespace DetectorControlPanel.Model.Microwave
 		private string GetModelName()
 		{
 			string gran = (CultureManager.IsCyrillicCultureSelectedAndLoaded() ? "Грань" : "Gran");
-			return string.Format("{0}-{1} ({2})", gran, ZonaLength.ToString(CultureInfo.InvariantCulture), GetAntennaName(AntennaId));
+			return string.Format("{0}-{1} ({2})", gran, ZoneLength.ToString(CultureInfo.InvariantCulture), GetAntennaName(AntennaId));
 		}
 	}
 }

@@ -13,7 +13,7 @@ namespace DetectorControlPanel.Model.Microwave
 
 		public const int Special2 = 3;
 
-		public static string ToSting(int methodId)
+		public static string ToString(int methodId)
 		{
 			switch (methodId)
 			{

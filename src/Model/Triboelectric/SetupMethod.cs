@@ -11,7 +11,7 @@ namespace DetectorControlPanel.Model.Triboelectric
 		/// <summary>
 		/// Unknown ids give an unlocalized "Unknown n" text instead of throwing.
 		/// </summary>
-		public static string ToSting(int methodId)
+		public static string ToString(int methodId)
 		{
 			switch (methodId)
 			{

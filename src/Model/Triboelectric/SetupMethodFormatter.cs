@@ -8,7 +8,7 @@ namespace DetectorControlPanel.Model.Triboelectric
 	{
 		public string Format(int v)
 		{
-			return SetupMethod.ToSting(v);
+			return SetupMethod.ToString(v);
 		}
 	}
 }

@@ -15,7 +15,7 @@ namespace DetectorControlPanel.UI.Microwave
 			: base(detector, DetectorParameterId.LogicalAddress, null)
 		{
 			Text = Resources.NetworkAddressTitle;
-			SetValues(detector.DetectorAddress.Value, DetectorAddress.MinlValue, DetectorAddress.MaxValue, new SimpleFormatter());
+			SetValues(detector.DetectorAddress.Value, DetectorAddress.MinValue, DetectorAddress.MaxValue, new SimpleFormatter());
 		}
 	}
 }

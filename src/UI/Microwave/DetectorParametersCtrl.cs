@@ -181,7 +181,7 @@ namespace DetectorControlPanel.UI.Microwave
 
         private void UpdateSetupMethodButton()
         {
-            btnSetupMethod.Text = Resources.SetupMethod + Environment.NewLine + SetupMethod.ToSting(m_setupMethod);
+            btnSetupMethod.Text = Resources.SetupMethod + Environment.NewLine + SetupMethod.ToString(m_setupMethod);
         }
 
         private void UpdateZoneLengthButton()
@@ -357,14 +357,14 @@ namespace DetectorControlPanel.UI.Microwave
                 return;
             }
 
-            // Zone length choices are counts of ten metres, from 1 up to the model's ZonaLength.
-            // The loop stops at the first step that would exceed it: ZonaLength 75 gives 1..7
-            // (10..70 m), and ZonaLength below 10 leaves the list empty. 30 (300 m) is the upper
+            // Zone length choices are counts of ten metres, from 1 up to the model's ZoneLength.
+            // The loop stops at the first step that would exceed it: ZoneLength 75 gives 1..7
+            // (10..70 m), and ZoneLength below 10 leaves the list empty. 30 (300 m) is the upper
             // limit whatever the model reports.
             var values = new List<int>();
             for (int value = 1; value <= 30; value++)
             {
-                if ((info.ZonaLength < value * 10))
+                if ((info.ZoneLength < value * 10))
                 {
                     break;
                 }

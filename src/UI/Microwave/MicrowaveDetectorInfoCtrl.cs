@@ -29,7 +29,7 @@ namespace DetectorControlPanel.UI.Microwave
         /// <summary>
         /// The unit id caption label.
         /// </summary>
-        private System.Windows.Forms.Label lblUniIdLabel;
+        private System.Windows.Forms.Label lblUnitIdLabel;
 
         /// <summary>
         /// The unit id value label.
@@ -69,7 +69,7 @@ namespace DetectorControlPanel.UI.Microwave
             lblSignalLabel = new System.Windows.Forms.Label();
             lblSignal = new System.Windows.Forms.Label();
 
-            lblUniIdLabel = new System.Windows.Forms.Label();
+            lblUnitIdLabel = new System.Windows.Forms.Label();
             lblUnitId = new System.Windows.Forms.Label();
 
             // 
@@ -91,13 +91,13 @@ namespace DetectorControlPanel.UI.Microwave
             this.AddRow(lblSignalLabel, lblSignal);
 
             // 
-            // lblUniIdLabel
+            // lblUnitIdLabel
             // 
-            lblUniIdLabel.AutoSize = true;
-            lblUniIdLabel.Name = "lblUniIdLabel";
-            lblUniIdLabel.TabIndex = 17;
+            lblUnitIdLabel.AutoSize = true;
+            lblUnitIdLabel.Name = "lblUnitIdLabel";
+            lblUnitIdLabel.TabIndex = 17;
           
-            UiUtilities.SetLabelText(lblUniIdLabel, DetectorControlPanel.Properties.Resources.UnitID);
+            UiUtilities.SetLabelText(lblUnitIdLabel, DetectorControlPanel.Properties.Resources.UnitID);
 
             // 
             // lblUnitId
@@ -107,7 +107,7 @@ namespace DetectorControlPanel.UI.Microwave
             lblUnitId.Name = "lblUnitId";
             lblUnitId.TabIndex = 18;
             lblUnitId.Text = "?";
-            this.AddRow(lblUniIdLabel, lblUnitId);
+            this.AddRow(lblUnitIdLabel, lblUnitId);
         }
 
         /// <summary>

@@ -46,7 +46,7 @@ namespace DetectorControlPanel.UI.Microwave
         /// <returns>true if selected, else false.</returns>
         protected override bool IsLabelSelectedX(int id)
         {
-            // Before InitializeModel or after UnitializeModel, no bar is highlighted.
+            // Before InitializeModel or after UninitializeModel, no bar is highlighted.
             if (m_detector == null)
             {
                 return false;
@@ -71,7 +71,7 @@ namespace DetectorControlPanel.UI.Microwave
         /// <summary>
         /// Uninitializes the model.
         /// </summary>
-        public void UnitializeModel()
+        public void UninitializeModel()
         {
             m_detector = null;
         }

@@ -65,7 +65,7 @@ namespace DetectorControlPanel.UI.Microwave
 		protected override void OnDeactivate()
 		{
 			Detector.Communication.RemoveRegularRequest(CommandID.GetSignalSpectrum);
-			chart.UnitializeModel();
+			chart.UninitializeModel();
 
 			base.OnDeactivate();
 		}

@@ -155,7 +155,7 @@ namespace DetectorControlPanel.UI.Microwave
         {
             // Status2 holds the setup method independently of Status, so mode and failure changes
             // never overwrite it.
-            this.Status2 = Model.Microwave.SetupMethod.ToSting(setupMethod);
+            this.Status2 = Model.Microwave.SetupMethod.ToString(setupMethod);
         }
     }
 }

@@ -122,7 +122,7 @@ namespace DetectorControlPanel.UI.Triboelectric
 			if (!m_fenceTypePresets.TryGetFenceType (parameterValue, out fenceType))
 				throw new ApplicationException (string.Format("Unknown fence type {0}", parameterValue));
 
-			FenceTypeUtilities.SetFenceTypeParametres (parameterSet, fenceType);
+			FenceTypeUtilities.SetFenceTypeParameters (parameterSet, fenceType);
 		}
 
 		/// <summary>

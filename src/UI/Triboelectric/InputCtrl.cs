@@ -117,7 +117,7 @@ namespace DetectorControlPanel.UI.Triboelectric
 		/// </summary>
 		void UpdateSetupMethodText(int setupMethod)
 		{
-			Status2 = SetupMethod.ToSting(setupMethod);
+			Status2 = SetupMethod.ToString(setupMethod);
 
 			foreach (IDetectorView view in Views)
 			{

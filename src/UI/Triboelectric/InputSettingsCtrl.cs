@@ -277,17 +277,17 @@ namespace DetectorControlPanel.UI.Triboelectric
         /// </summary>
         private void UpdateSetupMethodButton(int setupMethod)
         {
-            btnSetupMethod.Text     = $"{Resources.SetupMethod}{Environment.NewLine}{SetupMethod.ToSting(setupMethod)}";
+            btnSetupMethod.Text     = $"{Resources.SetupMethod}{Environment.NewLine}{SetupMethod.ToString(setupMethod)}";
 
             btnFenceType.Enabled   =   setupMethod == 0;
-            var advancedOrDestuction =  setupMethod != 0;
-            btnGain.Enabled        =    advancedOrDestuction;
-            btnFenceHardnessF1.Enabled =      advancedOrDestuction;
-            btnFenceHardnessF2.Enabled =      advancedOrDestuction;
-            btnOvercomeTimeF1.Enabled  =      advancedOrDestuction;
-            btnOvercomeTimeF2.Enabled  =      advancedOrDestuction;
-            btnActionTimeF1.Enabled    =      advancedOrDestuction;
-            btnActionTimeF2.Enabled    =      advancedOrDestuction;
+            var advancedOrDestruction =  setupMethod != 0;
+            btnGain.Enabled        =    advancedOrDestruction;
+            btnFenceHardnessF1.Enabled =      advancedOrDestruction;
+            btnFenceHardnessF2.Enabled =      advancedOrDestruction;
+            btnOvercomeTimeF1.Enabled  =      advancedOrDestruction;
+            btnOvercomeTimeF2.Enabled  =      advancedOrDestruction;
+            btnActionTimeF1.Enabled    =      advancedOrDestruction;
+            btnActionTimeF2.Enabled    =      advancedOrDestruction;
 
             // The destruction buttons are hidden one by one as well as through their group box, so
             // each one's Visible flag matches the method.

@@ -11,17 +11,17 @@ namespace DetectorControlPanel.Model.Microwave.Presets
 		public const int MinimalZoneNumber = 1;
 		public const int MaximalZoneNumber = 30;
 
-		private readonly int[] m_zoneSensivities;
+		private readonly int[] m_zoneSensitivities;
 
 		private ZoneSensitivityPresets()
 		{
-			m_zoneSensivities = new int[MaximalZoneNumber];
+			m_zoneSensitivities = new int[MaximalZoneNumber];
 		}
 
 		public int GetZoneSensitivity(int zoneNumber)
 		{
 			ValidateZoneNumber(zoneNumber);
-			return m_zoneSensivities[zoneNumber - 1];
+			return m_zoneSensitivities[zoneNumber - 1];
 		}
 
 		private static void ValidateZoneNumber(int zoneNumber)
@@ -45,7 +45,7 @@ namespace DetectorControlPanel.Model.Microwave.Presets
 					var sensitivity = int.Parse(node.Attributes["sensitivity"].Value);
 					// A length outside 1 to 30 throws IndexOutOfRangeException. A repeated length
 					// overwrites the earlier value.
-					presets.m_zoneSensivities[length - 1] = sensitivity;
+					presets.m_zoneSensitivities[length - 1] = sensitivity;
 				}
 			}
 			presets.Validate(detectorModel);
@@ -57,7 +57,7 @@ namespace DetectorControlPanel.Model.Microwave.Presets
 			int prevSensitivity = 0;
 			for (int i = 0; i < MaximalZoneNumber; i++)
 			{
-				var sensitivity = m_zoneSensivities[i];
+				var sensitivity = m_zoneSensitivities[i];
 				// Unset entries stay 0, so every length from 1 to 30 has to appear in the XML.
 				if (sensitivity == 0)
 				{

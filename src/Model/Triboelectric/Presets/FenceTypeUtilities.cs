@@ -7,7 +7,7 @@ namespace DetectorControlPanel.Model.Triboelectric.Presets
 		/// Band F1 takes the overcome values and band F2 the destruction values. ActionNumber and
 		/// ActionTime are packed as an ActionSeries, so 3 actions with time 20 give 0x30014.
 		/// </summary>
-		public static void SetFenceTypeParametres(ParameterSet parameterSet, FenceType fenceType)
+		public static void SetFenceTypeParameters(ParameterSet parameterSet, FenceType fenceType)
 		{
 			parameterSet.SetParameter(DetectorParameterId.Gain, fenceType.Gain);
 			parameterSet.SetParameter(DetectorParameterId.FenceHardnessF1, fenceType.Overcome.Hardness);
