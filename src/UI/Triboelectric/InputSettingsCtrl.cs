@@ -277,27 +277,27 @@ namespace DetectorControlPanel.UI.Triboelectric
         /// </summary>
         private void UpdateSetupMethodButton(int setupMethod)
         {
-            btnSetupMethod.Text     = $"{Resources.SetupMethod}{Environment.NewLine}{SetupMethod.ToString(setupMethod)}";
+            btnSetupMethod.Text = $"{Resources.SetupMethod}{Environment.NewLine}{SetupMethod.ToString(setupMethod)}";
 
-            btnFenceType.Enabled   =   setupMethod == 0;
-            var advancedOrDestruction =  setupMethod != 0;
-            btnGain.Enabled        =    advancedOrDestruction;
-            btnFenceHardnessF1.Enabled =      advancedOrDestruction;
-            btnFenceHardnessF2.Enabled =      advancedOrDestruction;
-            btnOvercomeTimeF1.Enabled  =      advancedOrDestruction;
-            btnOvercomeTimeF2.Enabled  =      advancedOrDestruction;
-            btnActionTimeF1.Enabled    =      advancedOrDestruction;
-            btnActionTimeF2.Enabled    =      advancedOrDestruction;
+            btnFenceType.Enabled = setupMethod == 0;
+            var advancedOrDestruction = setupMethod != 0;
+            btnGain.Enabled = advancedOrDestruction;
+            btnFenceHardnessF1.Enabled = advancedOrDestruction;
+            btnFenceHardnessF2.Enabled = advancedOrDestruction;
+            btnOvercomeTimeF1.Enabled = advancedOrDestruction;
+            btnOvercomeTimeF2.Enabled = advancedOrDestruction;
+            btnActionTimeF1.Enabled = advancedOrDestruction;
+            btnActionTimeF2.Enabled = advancedOrDestruction;
 
             // The destruction buttons are hidden one by one as well as through their group box, so
             // each one's Visible flag matches the method.
-            bool destroyPanelEnabled   =      setupMethod == 2;
-            gbxDestruction.Visible =      destroyPanelEnabled;
-            btnAlarmRule.Visible      =    destroyPanelEnabled;
-            btnFenceHardnessF2.Visible =      destroyPanelEnabled;
-            btnThresholdF2.Visible    =      destroyPanelEnabled;
-            btnOvercomeTimeF2.Visible  =      destroyPanelEnabled;
-            btnActionTimeF2.Visible    =      destroyPanelEnabled;
+            bool destructionPanelVisible = setupMethod == 2;
+            gbxDestruction.Visible = destructionPanelVisible;
+            btnAlarmRule.Visible = destructionPanelVisible;
+            btnFenceHardnessF2.Visible = destructionPanelVisible;
+            btnThresholdF2.Visible = destructionPanelVisible;
+            btnOvercomeTimeF2.Visible = destructionPanelVisible;
+            btnActionTimeF2.Visible = destructionPanelVisible;
         }
 
         private void UpdateFenceTypeButton(int eValue)
