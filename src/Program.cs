@@ -14,7 +14,7 @@ namespace DetectorControlPanel
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
 			// Blocks in the message loop until the main form closes, then Main returns.
-			Application.Run(new MainForm2());
+			Application.Run(new MainForm());
 		}
 	}
 }

@@ -6,7 +6,7 @@ using DetectorControlPanel.Properties;
 namespace DetectorControlPanel.UI
 {
 	/// <summary>
-	/// Panel MainForm2 shows while no detector is connected: the logo and the program's version.
+	/// Panel MainForm shows while no detector is connected: the logo and the program's version.
 	/// </summary>
 	internal class AboutCtrl : UserControl
 	{

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 namespace DetectorControlPanel.UI
 {
 	/// <summary>
-	/// Base of the detector's dialogs; MainForm2 closes every open one when the link drops.
+	/// Base of the detector's dialogs; MainForm closes every open one when the link drops.
 	/// </summary>
 	internal class DetectorBaseForm : Form
 	{

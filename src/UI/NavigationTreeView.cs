@@ -5,7 +5,7 @@ using DetectorControlPanel.Model;
 namespace DetectorControlPanel.UI
 {
 	/// <summary>
-	/// Owner-drawn navigation tree of MainForm2. Each row shows its view's image, the Title in bold
+	/// Owner-drawn navigation tree of MainForm. Each row shows its view's image, the Title in bold
 	/// and the Status and Status2 lines under it; Status is drawn in the alarm colour while the view
 	/// reports a failure.
 	/// </summary>

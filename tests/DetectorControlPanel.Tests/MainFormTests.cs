@@ -12,12 +12,12 @@ namespace DetectorControlPanel.Tests
 	public class MainFormTests
 	{
 		/// <summary>
-		/// Shows MainForm2 as the program starts it, with the port and baud rate saved in the
+		/// Shows MainForm as the program starts it, with the port and baud rate saved in the
 		/// settings, runs the test on it and closes it. Posts reach the form's thread as under
 		/// Application.Run. The settings are put back afterwards and the save on closing is
 		/// cancelled, so the user settings file stays as it was.
 		/// </summary>
-		private static void WithMainForm(string portName, int baudRate, Action<MainForm2> test)
+		private static void WithMainForm(string portName, int baudRate, Action<MainForm> test)
 		{
 			Properties.Settings settings = Properties.Settings.Default;
 			string savedPortName = settings.PortName;
@@ -29,7 +29,7 @@ namespace DetectorControlPanel.Tests
 			SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
 			try
 			{
-				using (var form = new MainForm2())
+				using (var form = new MainForm())
 				{
 					form.Show();
 					test(form);
@@ -44,7 +44,7 @@ namespace DetectorControlPanel.Tests
 			}
 		}
 
-		private static Control[] RightPane(MainForm2 form)
+		private static Control[] RightPane(MainForm form)
 		{
 			return ((SplitContainer)form.Controls.Find("splitContainer1", true)[0]).Panel2.Controls.Cast<Control>().ToArray();
 		}

@@ -42,7 +42,7 @@ namespace DetectorControlPanel.Tests
 		}
 
 		/// <summary>
-		/// Loads the presets as MainForm2 does, parses a device-id reply into the control panel's
+		/// Loads the presets as MainForm does, parses a device-id reply into the control panel's
 		/// detector id and returns the detector CreateDetector then makes.
 		/// </summary>
 		private static Detector CreateDetector(ControlPanel controlPanel, byte operatingType, byte modelCode)

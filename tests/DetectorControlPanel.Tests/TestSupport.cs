@@ -168,7 +168,7 @@ namespace DetectorControlPanel.Tests
 
 		/// <summary>
 		/// Runs the control panel's polling on the port at 57600 baud in a background worker, joined
-		/// as MainForm2 joins it: a Connected report creates the detector, then sets connected.
+		/// as MainForm joins it: a Connected report creates the detector, then sets connected.
 		/// </summary>
 		public static BackgroundWorker StartPolling(ControlPanel panel, string portName, ManualResetEventSlim connected)
 		{

@@ -1,6 +1,6 @@
 namespace DetectorControlPanel
 {
-    partial class MainForm2
+    partial class MainForm
     {
         private System.ComponentModel.IContainer components;
 
@@ -9,7 +9,7 @@ namespace DetectorControlPanel
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm2));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm));
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             this.btnSettings = new System.Windows.Forms.Button();
@@ -120,13 +120,13 @@ namespace DetectorControlPanel
             // 
             this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
             // 
-            // MainForm2
+            // MainForm
             // 
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.splitContainer1);
             this.Controls.Add(this.statusStrip);
-            this.Name = "MainForm2";
+            this.Name = "MainForm";
             this.splitContainer1.Panel1.ResumeLayout(false);
             this.splitContainer1.Panel2.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.splitContainer1)).EndInit();

@@ -14,7 +14,7 @@ using DetectorControlPanel.UI.Trend;
 
 namespace DetectorControlPanel
 {
-    internal partial class MainForm2 : Form
+    internal partial class MainForm : Form
     {
         private ControlPanel m_controlPanel;
         private IDetectorView m_activeView;
@@ -28,7 +28,7 @@ namespace DetectorControlPanel
         /// <summary>
         /// Images are added under string keys, so lookups by key depend on these exact names.
         /// </summary>
-        public MainForm2()
+        public MainForm()
         {
             InitializeComponent();
 
