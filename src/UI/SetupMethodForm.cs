@@ -14,7 +14,7 @@ namespace DetectorControlPanel.UI
 	/// thresholds, and triboelectric Auto the fence type nearest to the input's with that preset's
 	/// values. Without presets only the method goes.
 	/// </summary>
-	internal class SetupMethodForm : ParameterForm2, IValueFormatter
+	internal class SetupMethodForm : ParameterListForm, IValueFormatter
 	{
 		private readonly MicrowaveDetector m_microwaveDetector;
 		private readonly SensitivityPresets m_sensitivityPresets;

@@ -388,7 +388,7 @@ namespace DetectorControlPanel.UI.Microwave
                 return;
             }
 
-            using (ParameterForm2 form = new ParameterForm2(Detector, DetectorParameterId.UnitID))
+            using (ParameterListForm form = new ParameterListForm(Detector, DetectorParameterId.UnitID))
             {
                 form.SetValues(d.Parameters.UnitId.Value, UnitId.GetValues(), new UnitIdFormatter());
                 form.ShowDialog(this);

@@ -10,7 +10,7 @@ namespace DetectorControlPanel.UI.Microwave
 	/// Chooses one of the panel's baud rates by its index 1 to 8, each shown as "57600 bauds"; OK
 	/// sends the index as the BaudRate parameter.
 	/// </summary>
-	internal class BaudRateForm : ParameterForm2, IValueFormatter
+	internal class BaudRateForm : ParameterListForm, IValueFormatter
 	{
 		private readonly AvailableBaudRates m_baudRates;
 

@@ -375,7 +375,7 @@ namespace DetectorControlPanel.UI.Triboelectric
 
         private void btnGain_Click(object sender, EventArgs e)
         {
-            using (var form = new ParameterForm2(Detector, DetectorParameterId.Gain))
+            using (var form = new ParameterListForm(Detector, DetectorParameterId.Gain))
             {
                 // Offers gain steps 0 to 3.
                 var array = new int[4];
@@ -393,7 +393,7 @@ namespace DetectorControlPanel.UI.Triboelectric
 
         private void btnAlarmRule_Click(object sender, EventArgs e)
         {
-            using (var form = new ParameterForm2(Detector, DetectorParameterId.AlarmRule))
+            using (var form = new ParameterListForm(Detector, DetectorParameterId.AlarmRule))
             {
                 var array = new int[2] { 0, 1 };
                 form.InputIndex        = InputIndex;
@@ -416,7 +416,7 @@ namespace DetectorControlPanel.UI.Triboelectric
 
         private void ShowFenceHardnessDialog(int value, DetectorParameterId parameterId)
         {
-            using (var form = new ParameterForm2(Detector, parameterId))
+            using (var form = new ParameterListForm(Detector, parameterId))
             {
                 // Offers hardness values 1 to 10, so there is no zero entry. For example, array[0]
                 // = 1 and array[9] = 10.
@@ -498,7 +498,7 @@ namespace DetectorControlPanel.UI.Triboelectric
 
         private void btnTemperatureCorrection_Click(object sender, EventArgs e)
         {
-            using (var form = new ParameterForm2(Detector, DetectorParameterId.TemperatureCorrection))
+            using (var form = new ParameterListForm(Detector, DetectorParameterId.TemperatureCorrection))
             {
                 var array = new int[2] { 0, 1 };
                 form.InputIndex       = Input.SensorIndex;

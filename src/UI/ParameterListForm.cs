@@ -10,7 +10,7 @@ namespace DetectorControlPanel.UI
 	/// The parameter dialog for a short list of values, chosen by their formatted text in a list
 	/// box. Sending on OK is ParameterForm's.
 	/// </summary>
-	internal class ParameterForm2 : ParameterForm
+	internal class ParameterListForm : ParameterForm
 	{
 		private int[] m_values;
 
@@ -19,7 +19,7 @@ namespace DetectorControlPanel.UI
 		private Button btnOk;
 		private Button btnCancel;
 
-		public ParameterForm2(Detector detector, DetectorParameterId parameterId)
+		public ParameterListForm(Detector detector, DetectorParameterId parameterId)
 			: base(detector, parameterId)
 		{
 			InitializeComponent();
@@ -102,7 +102,7 @@ namespace DetectorControlPanel.UI
 			this.btnCancel.Text = "Cancel";
 			this.btnCancel.UseVisualStyleBackColor = true;
 			// 
-			// ParameterForm2
+			// ParameterListForm
 			// 
 			this.AcceptButton = this.btnOk;
 			this.AutoScaleDimensions = new SizeF(6F, 13F);
@@ -113,7 +113,7 @@ namespace DetectorControlPanel.UI
 			this.Controls.Add(this.lstValues);
 			this.Controls.Add(this.btnOk);
 			this.Controls.Add(this.btnCancel);
-			this.Name = "ParameterForm2";
+			this.Name = "ParameterListForm";
 			this.Text = "Set detector parameter";
 			this.ResumeLayout(false);
 			this.PerformLayout();
