@@ -9,7 +9,7 @@ namespace DetectorControlPanel.Communication
 	class ClearEventLogRequest : DetectorRequest<Detector>
 	{
 		public ClearEventLogRequest(Detector d)
-			: base(d, 193, 97)
+			: base(d, CommandID.ClearEventLog, CommandResponseID.EventLog)
 		{
 		}
 

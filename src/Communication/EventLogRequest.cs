@@ -18,7 +18,7 @@ namespace DetectorControlPanel.Communication
 		readonly ReaderWriterLockSlim m_syncRoot = new ReaderWriterLockSlim();
 
 		public EventLogRequest(Detector d, int messageId)
-			: base(d, 97, 97)
+			: base(d, CommandID.GetEventLog, CommandResponseID.EventLog)
 		{
 			m_messageId = messageId;
 		}

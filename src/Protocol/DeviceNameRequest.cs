@@ -11,7 +11,7 @@ namespace DetectorControlPanel.Protocol
   internal class DeviceNameRequest : DetectorRequest<Detector>
   {
     public DeviceNameRequest(Detector d)
-      : base(d, 0x72, 0x72)
+      : base(d, CommandID.GetDeviceName, CommandResponseID.DeviceName)
     {
     }
 

@@ -16,7 +16,7 @@ namespace DetectorControlPanel.Protocol
     /// 1, 2, 3, 1. The defaults never change it.
     /// </summary>
     public DeviceStateRequest(Detector d, int data = 1, int maxDataValue = 1)
-      : base(d, 0x20, 0x20)
+      : base(d, CommandID.GetDeviceState, CommandResponseID.DeviceState)
     {
       m_data = data;
       m_minDataValue = data;

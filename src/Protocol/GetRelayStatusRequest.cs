@@ -6,7 +6,7 @@ namespace DetectorControlPanel.Protocol
   internal class GetRelayStatusRequest : DetectorRequest<Detector>
   {
     public GetRelayStatusRequest(Detector d)
-      : base(d, 0x55, 0x55)
+      : base(d, CommandID.GetOutputRelayStatus, CommandResponseID.OutputRelayStatus)
     {
     }
 

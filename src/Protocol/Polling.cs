@@ -511,9 +511,9 @@ namespace DetectorControlPanel.Protocol
     {
       switch (commandID)
       {
-        case 0x50:
-        case 0xB0:
-        case 0xF2:
+        case CommandID.GetSignalSpectrum:
+        case CommandID.SetDeviceParameters:
+        case CommandID.SetDeviceName:
           return true;
 
         default:

@@ -18,8 +18,8 @@ namespace DetectorControlPanel.Protocol
       IRawParametersData rawParametersData)
       : base(
         detector, 
-        0xB0, 
-        0x30
+        CommandID.SetDeviceParameters, 
+        CommandResponseID.DeviceParameters
       )
     {
       m_parameterSet = parameterSet;

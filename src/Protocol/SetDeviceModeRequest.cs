@@ -16,8 +16,8 @@ namespace DetectorControlPanel.Protocol
       bool calibration)
       : base(
         d,
-        0xFD,
-        0x20)
+        CommandID.SetDeviceMode,
+        CommandResponseID.DeviceState)
     {
       m_calibration = calibration ? (byte)1 : (byte)0; 
     }

@@ -11,7 +11,7 @@ namespace DetectorControlPanel.Protocol
     class SetDeviceNameRequest : DetectorRequest<Model.Detector>
     {
         public SetDeviceNameRequest(Model.Detector d, string description, int inputIndex) : 
-            base(d, 242, 114)
+            base(d, CommandID.SetDeviceName, CommandResponseID.DeviceName)
         {
             if (description == null)
             {

@@ -13,7 +13,7 @@ namespace DetectorControlPanel.Protocol
     /// detector's relay settings.
     /// </summary>
     public SetRelayStatusRequest(Detector d, RelayContactSettings relayStatus)
-      : base(d, 0xC0, 0x55)
+      : base(d, CommandID.SetOutputRelayStatus, CommandResponseID.OutputRelayStatus)
     {
       m_relayStatus = relayStatus;
     }

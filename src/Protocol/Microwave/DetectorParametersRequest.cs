@@ -9,7 +9,7 @@ namespace DetectorControlPanel.Protocol.Microwave
     class DetectorParametersRequest : DetectorRequest<Model.Microwave.MicrowaveDetector>
     {
         public DetectorParametersRequest(Model.Microwave.MicrowaveDetector detector) : 
-            base(detector, 48, 48)
+            base(detector, CommandID.GetDeviceParameters, CommandResponseID.DeviceParameters)
         {
         }
 

@@ -5,7 +5,7 @@ namespace DetectorControlPanel.Protocol.Microwave
     class ScanRequest : DetectorRequest<Model.Microwave.MicrowaveDetector>
     {
         public ScanRequest(Model.Microwave.MicrowaveDetector detector, byte data) : 
-            base(detector, 80, 80)
+            base(detector, CommandID.GetSignalSpectrum, CommandResponseID.SignalSpectrum)
         {
             m_data = data;
         }

@@ -8,7 +8,7 @@ namespace DetectorControlPanel.Protocol.Microwave
     class SignalLevelRequest : DetectorRequest<Model.Microwave.MicrowaveDetector>
     {
         public SignalLevelRequest(Model.Microwave.MicrowaveDetector d)
-            : base(d, 16, 16)
+            : base(d, CommandID.GetSignalLevel, CommandResponseID.SignalLevel)
         {
         }
 

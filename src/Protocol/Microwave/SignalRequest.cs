@@ -8,7 +8,7 @@ namespace DetectorControlPanel.Protocol.Microwave
         /// The sensor number is sent as given. The reply must be at least 13 bytes.
         /// </summary>
         public SignalRequest(Model.Microwave.MicrowaveDetector detector, byte sensorNumber = 11) : 
-            base(detector, 64, 64)
+            base(detector, CommandID.GetSignal, CommandResponseID.Signal)
         {
             m_sensorNumber = sensorNumber;
         }

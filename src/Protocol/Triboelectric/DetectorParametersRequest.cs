@@ -10,7 +10,7 @@ namespace DetectorControlPanel.Protocol.Triboelectric
     class DetectorParametersRequest : DetectorRequest<Model.Triboelectric.TriboelectricDetector>, IIncrementableRequest
     {
         public DetectorParametersRequest(Model.Triboelectric.TriboelectricDetector d, int minSensorId, int maxSensorId) : 
-            base(d, 48, 48)
+            base(d, CommandID.GetDeviceParameters, CommandResponseID.DeviceParameters)
         {
             m_minSensorId = minSensorId;
             m_maxSensorId = maxSensorId;

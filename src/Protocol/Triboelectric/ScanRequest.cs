@@ -10,7 +10,7 @@ namespace DetectorControlPanel.Protocol.Triboelectric
     class ScanRequest : DetectorRequest<Model.Triboelectric.TriboelectricDetector>
     {
         public ScanRequest(Model.Triboelectric.TriboelectricDetector detector, int sensorNumber, FrequencyBand frequencyBand) : 
-            base(detector, 80, 80)
+            base(detector, CommandID.GetSignalSpectrum, CommandResponseID.SignalSpectrum)
         {
             // The parameter is sensor * 10 plus 1 for F1 or 2 for F2. Sensor 3 with F2 gives 32.
             // Sensors above 25 overflow the byte: 26 gives 260, which wraps to 4.
@@ -23,7 +23,7 @@ namespace DetectorControlPanel.Protocol.Triboelectric
         /// With parameter 0, the reply is checked for the echo and no spectrum is parsed.
         /// </summary>
         public ScanRequest(TriboelectricDetector detector) :
-            base(detector, 80, 80)
+            base(detector, CommandID.GetSignalSpectrum, CommandResponseID.SignalSpectrum)
         {
             m_requestParameter = 0;
         }

@@ -9,7 +9,7 @@ namespace DetectorControlPanel.Protocol.Triboelectric
     class SignalLevelRequest : DetectorRequest<Model.Triboelectric.TriboelectricDetector>, IIncrementableRequest
     {
         public SignalLevelRequest(Model.Triboelectric.TriboelectricDetector d, int sensorNum, int maxDataValue) : 
-            base(d, 16, 16)
+            base(d, CommandID.GetSignalLevel, CommandResponseID.SignalLevel)
         {
             m_sensorNum = sensorNum;
             // The starting sensor is also the lower bound of the cycle.

@@ -6,7 +6,7 @@ namespace DetectorControlPanel.Protocol.Triboelectric
     class SignalRequest : DetectorRequest<Model.Triboelectric.TriboelectricDetector>
     {
         public SignalRequest(Model.Triboelectric.TriboelectricDetector detector, int sensorNumber, FrequencyBand frequencyBand) : 
-            base(detector, 64, 64)
+            base(detector, CommandID.GetSignal, CommandResponseID.Signal)
         {
             // The parameter is sensor * 10 plus 1 for F1 or 2 for F2. Sensor 1 with F1 gives 11.
             m_requestParameter = (byte)(sensorNumber * 10);
