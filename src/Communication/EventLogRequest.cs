@@ -52,7 +52,7 @@ namespace DetectorControlPanel.Communication
 
 		protected override bool IsValidResponseDataSize(int readerDataSize)
 		{
-			return readerDataSize >= 10;
+			return readerDataSize >= EventLogResponse.MinimalRawDataInResponse;
 		}
 
 		protected override void ParseResponseData(IPacketReader reader)

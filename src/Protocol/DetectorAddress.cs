@@ -38,7 +38,7 @@ namespace DetectorControlPanel.Protocol
     {
       if (checkRange)
       {
-        if (address < 1 || address > MaxValue)
+        if (address < MinValue || address > MaxValue)
         {
           if (address != Broadcast)
             throw new ArgumentOutOfRangeException("address");

@@ -478,10 +478,10 @@ namespace DetectorControlPanel.Protocol
         bytesToRead -= readChunk;
         // Once five bytes are in, the header's data size fixes the total at 6 + DataSize; a
         // 10-byte state reply makes 16 bytes.
-        if (!determiedPacketSizeInBuffer && m_totalBytesRead > 4)
+        if (!determiedPacketSizeInBuffer && m_totalBytesRead > ResponsePacket.DataSizeIndex)
         {
           // Expected packet size is 6 bytes of overhead plus the data size
-          bytesToRead = 6 + m_packetReader.DataSize - m_totalBytesRead;
+          bytesToRead = ResponsePacket.MinimalSize + m_packetReader.DataSize - m_totalBytesRead;
           determiedPacketSizeInBuffer = true;
         }
 

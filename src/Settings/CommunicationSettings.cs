@@ -10,7 +10,7 @@ namespace DetectorControlPanel.Settings
     class CommunicationSettings
     {
         private const string DEFAULT_PORT_NAME = "COM1";
-        private const int BAUD_RATE_DEFAULT = 57600;
+        private const int BAUD_RATE_DEFAULT = AvailableBaudRates.DefaultBaudRate;
 		private readonly Model.ControlPanel m_controlPanel;
 
         private string portName;

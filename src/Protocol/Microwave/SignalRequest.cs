@@ -25,7 +25,7 @@ namespace DetectorControlPanel.Protocol.Microwave
 
         protected override bool IsValidResponseDataSize(int rawDataSize)
         {
-            return rawDataSize >= 13;
+            return rawDataSize >= SignalResponse.MinimalRawDataSize;
         }
 
         protected override void ParseResponseData(IPacketReader reader)

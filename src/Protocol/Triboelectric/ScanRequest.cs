@@ -78,7 +78,7 @@ namespace DetectorControlPanel.Protocol.Triboelectric
             var maxSignal = new ushort[10];
             var stepSize = 4;
             // An odd parameter was built with F1's +1, an even one with F2's +2.
-            var frequencyBand = (FrequencyBand)(m_requestParameter % 2 == 1 ? 0 : 1);
+            var frequencyBand = m_requestParameter % 2 == 1 ? FrequencyBand.F1 : FrequencyBand.F2;
             int currentValueIndex, maxValueIndex;
             // F2 bins start 40 bytes after F1's, which is ten 4-byte bins.
             if (frequencyBand == FrequencyBand.F1) {
