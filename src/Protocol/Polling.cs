@@ -19,13 +19,13 @@ namespace DetectorControlPanel.Protocol
   {
     public event EventHandler<CommunicationStatusChangedEventArgs> CommunicationStatusChanged;
 
-    public Polling(DetectorId detector)
+    public Polling(DetectorId detectorId)
     {
       m_disposed = false;
-      m_detectorId = detector;
+      m_detectorId = detectorId;
       m_pollingAddress = DetectorAddress.Any.AsByte;
       m_serialPort = new SerialPort();
-      ReadTimeoutAddend = Properties.Settings.Default.ReadTimeoutAddend;
+      m_readTimeoutAddend = Properties.Settings.Default.ReadTimeoutAddend;
       m_regularRequestQueue = new CyclicRequestQueue();
       m_commandRequests = new ConcurrentQueue<Request>();
       // Packet strings use code page 1251; the port's ASCII Encoding does not apply because only
@@ -123,7 +123,7 @@ namespace DetectorControlPanel.Protocol
 
     private const int MaxPacketLength = 512;
 
-    private readonly int ReadTimeoutAddend;
+    private readonly int m_readTimeoutAddend;
 
     /// <summary>
     /// Retries opening the port every second until it opens or cancellation is requested. Serial
@@ -246,8 +246,8 @@ namespace DetectorControlPanel.Protocol
         finally
         {
           // Request tuning
-          var incremetableRequest = request as IIncrementableRequest;
-          incremetableRequest?.Increment();
+          var incrementableRequest = request as IIncrementableRequest;
+          incrementableRequest?.Increment();
         }
       }
     }
@@ -338,10 +338,10 @@ namespace DetectorControlPanel.Protocol
 
     private void CommunicationStatusReporter(object arg)
     {
-      OnValueChanged((CommunicationStatusChangedEventArgs) arg);
+      OnCommunicationStatusChanged((CommunicationStatusChangedEventArgs) arg);
     }
 
-    private void OnValueChanged(CommunicationStatusChangedEventArgs e)
+    private void OnCommunicationStatusChanged(CommunicationStatusChangedEventArgs e)
     {
       CommunicationStatusChanged?.Invoke(this, e);
     }
@@ -384,9 +384,9 @@ namespace DetectorControlPanel.Protocol
         while (m_serialPort.BytesToWrite > 0)
           Thread.Sleep(0);
 
-        var read = ReadResponse();
-        if (read != null)
-          packetReceived = HandleResponse(request, read);
+        var response = ReadResponse();
+        if (response != null)
+          packetReceived = HandleResponse(request, response);
       }
       catch (InvalidPacketException)
       {
@@ -464,12 +464,12 @@ namespace DetectorControlPanel.Protocol
     {
       m_totalBytesRead = 0;
       var bytesToRead = m_receiveBuffer.Length;
-      bool determiedPacketSizeInBuffer = false;
+      bool determinedPacketSizeInBuffer = false;
       bool doneReading = false;
 
       // First wait covers the reply start: 140 ms plus send time plus the configured addend; Read
       // throws TimeoutException when it expires.
-      m_serialPort.ReadTimeout = DefaultTimeout + m_timeoutToSendPacket + ReadTimeoutAddend;
+      m_serialPort.ReadTimeout = DefaultTimeout + m_timeoutToSendPacket + m_readTimeoutAddend;
 
       while (!doneReading)
       {
@@ -478,11 +478,11 @@ namespace DetectorControlPanel.Protocol
         bytesToRead -= readChunk;
         // Once five bytes are in, the header's data size fixes the total at 6 + DataSize; a
         // 10-byte state reply makes 16 bytes.
-        if (!determiedPacketSizeInBuffer && m_totalBytesRead > ResponsePacket.DataSizeIndex)
+        if (!determinedPacketSizeInBuffer && m_totalBytesRead > ResponsePacket.DataSizeIndex)
         {
           // Expected packet size is 6 bytes of overhead plus the data size
           bytesToRead = ResponsePacket.MinimalSize + m_packetReader.DataSize - m_totalBytesRead;
-          determiedPacketSizeInBuffer = true;
+          determinedPacketSizeInBuffer = true;
         }
 
         if (bytesToRead <= 0)
@@ -492,7 +492,7 @@ namespace DetectorControlPanel.Protocol
         else
         {
           // Later waits cover only the bytes still expected, so a stalled reply fails quickly.
-          m_serialPort.ReadTimeout = CalculateTimeout(bytesToRead, 1) + ReadTimeoutAddend;
+          m_serialPort.ReadTimeout = CalculateTimeout(bytesToRead, 1) + m_readTimeoutAddend;
         }
       }
 
@@ -537,12 +537,12 @@ namespace DetectorControlPanel.Protocol
 
     // The port takes some time to transmit/receive given amount of data based on it's speed.
     // Need to consider the time when polling, therefore calculating timeout required for the job
-    private int CalculateTimeout(int bytesToRead, int minimalTimeout)
+    private int CalculateTimeout(int byteCount, int minimalTimeout)
     {
       // Allows 12 bit times per byte: at 57600 baud that is 12000 / 57600 ≈ 0.21 ms, so 100 bytes
       // give 21 ms.
-      double chunkForPerByte = (1000 * 12) / (double)m_serialPort.BaudRate;
-      int timeout = (int)Math.Ceiling(bytesToRead * chunkForPerByte);
+      double millisecondsPerByte = (1000 * 12) / (double)m_serialPort.BaudRate;
+      int timeout = (int)Math.Ceiling(byteCount * millisecondsPerByte);
       if (timeout < minimalTimeout)
         timeout = minimalTimeout;
 
