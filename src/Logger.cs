@@ -8,8 +8,8 @@ namespace DetectorControlPanel
 {
 	public static class Logger
 	{
-		private static log4net.ILog signalLog = log4net.LogManager.GetLogger("Signal");
-		private static log4net.ILog communicationLog = log4net.LogManager.GetLogger("Communication");
+		private static log4net.ILog m_signalLog = log4net.LogManager.GetLogger("Signal");
+		private static log4net.ILog m_communicationLog = log4net.LogManager.GetLogger("Communication");
 
 		#region Log4Net
 
@@ -17,7 +17,7 @@ namespace DetectorControlPanel
 		{
 			get
 			{
-				return signalLog;
+				return m_signalLog;
 			}
 		}
 
@@ -25,7 +25,7 @@ namespace DetectorControlPanel
 		{
 			get
 			{
-				return communicationLog;
+				return m_communicationLog;
 			}
 		}
 		#endregion

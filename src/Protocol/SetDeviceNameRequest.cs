@@ -19,11 +19,11 @@ namespace DetectorControlPanel.Protocol
             }
             // The limit comes from the detector, so this check uses the same slot width that
             // WriteData uses for offsets.
-            MaxLocationLength = DeviceNameRequest.GetMaxLocationLength(Detector);
-            if (description.Length > MaxLocationLength)
+            m_maxLocationLength = DeviceNameRequest.GetMaxLocationLength(Detector);
+            if (description.Length > m_maxLocationLength)
             {
                 throw new ArgumentException(string.Format("The length must me not greater than {0}",
-                    MaxLocationLength), nameof(description));
+                    m_maxLocationLength), nameof(description));
             }
             m_description = description;
             m_inputIndex = inputIndex;
@@ -58,9 +58,9 @@ namespace DetectorControlPanel.Protocol
                     {
                         description = Detector.InputLocations[i].Value;
                     }
-                    // Each name starts at i * MaxLocationLength. For example, a limit of 20 puts
+                    // Each name starts at i * m_maxLocationLength. For example, a limit of 20 puts
                     // input 2's name at byte 40.
-                    writer.WriteString(i * MaxLocationLength, description.Length, description);
+                    writer.WriteString(i * m_maxLocationLength, description.Length, description);
                 }
             }
         }
@@ -78,6 +78,6 @@ namespace DetectorControlPanel.Protocol
         const int MaxLength = 100;
         readonly string m_description;
         readonly int m_inputIndex;
-        private readonly int MaxLocationLength;
+        private readonly int m_maxLocationLength;
     }
 }

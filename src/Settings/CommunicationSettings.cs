@@ -13,8 +13,8 @@ namespace DetectorControlPanel.Settings
         private const int BAUD_RATE_DEFAULT = AvailableBaudRates.DefaultBaudRate;
 		private readonly Model.ControlPanel m_controlPanel;
 
-        private string portName;
-        private int baudRate;
+        private string m_portName;
+        private int m_baudRate;
         private int m_detectorAddress;
 
 		#region Ctors
@@ -40,18 +40,18 @@ namespace DetectorControlPanel.Settings
         {
             get
             {
-                return portName;
+                return m_portName;
             }
             set
             {
                 // Null or empty falls back to COM1, so PortName is never empty.
                 if (string.IsNullOrEmpty(value))
                 {
-                    portName = DEFAULT_PORT_NAME;
+                    m_portName = DEFAULT_PORT_NAME;
                     return;
                 }
 
-                portName = value;
+                m_portName = value;
             }
         }
 
@@ -60,14 +60,14 @@ namespace DetectorControlPanel.Settings
 		{
 			get
 			{
-				return baudRate;
+				return m_baudRate;
 			}
 			set
 			{
 				// Validation runs before assignment, so a rejected rate leaves the previous value
 				// in place.
 				m_controlPanel.AvailableBaudRates.ValidateBaudRate(value);
-				baudRate = value;
+				m_baudRate = value;
 			}
 		}
 
