@@ -364,7 +364,7 @@ namespace DetectorControlPanel
             }
         }
 
-        private void OnApplicationIdle(object sender, EventArgs a)
+        private void OnApplicationIdle(object sender, EventArgs e)
         {
             UpdateStatusBar();
         }

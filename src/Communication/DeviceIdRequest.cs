@@ -49,10 +49,10 @@ namespace DetectorControlPanel.Communication
 
     protected override void ParseResponseData(IPacketReader reader)
     {
-      Byte v = reader.ReadByte(0);
+      Byte majorVersion = reader.ReadByte(0);
       Int32 minorVersion = reader.ReadByte(1);
       // Byte 0 is the major part of the version and byte 1 the minor part.
-      Version version = new Version(v, minorVersion);
+      Version version = new Version(majorVersion, minorVersion);
       SerialNumber serialNumber = new SerialNumber(
         reader.ReadByte(2), reader.ReadByte(3), reader.ReadUInt16(4));
       DeviceTypeId deviceType =

@@ -67,18 +67,18 @@ namespace DetectorControlPanel.Globalization
 				var currentAsm = typeof(Properties.Resources).Assembly;
 
 				CultureInfo culture = null;
-				foreach (var item in SupportedLCIDs)
+				foreach (var supportedLcid in SupportedLCIDs)
 				{
-					if (item == lcid)
+					if (supportedLcid == lcid)
 					{
-						var cur = new CultureInfo(lcid);
+						var requestedCulture = new CultureInfo(lcid);
 						// A supported LCID whose satellite assembly cannot be loaded is silently
 						// ignored.
-						if (!IsSatelliteAssemblyExist(currentAsm, cur))
+						if (!IsSatelliteAssemblyExist(currentAsm, requestedCulture))
 						{
 							break;
 						}
-						culture = cur;
+						culture = requestedCulture;
 						break;
 					}
 				}
@@ -169,9 +169,9 @@ namespace DetectorControlPanel.Globalization
 
 				try
 				{
-					var cur = new CultureInfo(lcid);
+					var culture = new CultureInfo(lcid);
 
-					if (lcid != DefaultLCID && IsSatelliteAssemblyExist(currentAsm, cur))
+					if (lcid != DefaultLCID && IsSatelliteAssemblyExist(currentAsm, culture))
 					{
 						return true;
 					}

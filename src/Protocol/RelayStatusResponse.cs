@@ -13,11 +13,11 @@ namespace DetectorControlPanel.Protocol
     {
       // At most 32 relays are decoded; extra bytes are ignored and an empty payload gives zero
       // relays.
-      int relayOffset = Math.Min(32, reader.DataSize);
+      int relayCount = Math.Min(32, reader.DataSize);
 
-      var builder = new RelayContactSettingBuilder(relayOffset);
+      var builder = new RelayContactSettingBuilder(relayCount);
 
-      for (int i = 0; i < relayOffset; i++)
+      for (int i = 0; i < relayCount; i++)
       {
         byte status = reader.ReadByte(i);
 

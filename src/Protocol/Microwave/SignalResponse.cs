@@ -24,10 +24,10 @@ namespace DetectorControlPanel.Protocol.Microwave
             MicrowaveDetector detector
             )
         {
-            byte unitID = reader.ReadByte(0);
-            if (unitID != 0x0B)
+            byte sensorNumber = reader.ReadByte(0);
+            if (sensorNumber != 0x0B)
             {
-                throw new ProtocolException(String.Format("Unexpected sensor number: {0}", unitID));
+                throw new ProtocolException(String.Format("Unexpected sensor number: {0}", sensorNumber));
             }
 
             byte rawGain = reader.ReadByte(9);
