@@ -32,8 +32,7 @@ namespace DetectorControlPanel.Communication
         sum += packet[i];
       }
 
-      Byte result = (Byte)(sum & 0xFF);
-      return result;
+      return (Byte)(sum & 0xFF);
     }
   }
 }

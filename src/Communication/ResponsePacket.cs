@@ -82,8 +82,7 @@ namespace DetectorControlPanel.Communication
       Byte lo = m_buffer[index];
       // Big-endian: bytes 0x12, 0x34 give 0x1234. Both bytes are range-checked, so the last valid
       // offset is DataSize - 2.
-      UInt16 result = Convert.ToUInt16(((hi << 8) | lo) & 0xFFFF);
-      return result;
+      return Convert.ToUInt16(((hi << 8) | lo) & 0xFFFF);
     }
 
     public String ReadString(Int32 offset, Int32 count)

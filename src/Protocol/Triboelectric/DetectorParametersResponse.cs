@@ -31,8 +31,8 @@ namespace DetectorControlPanel.Protocol.Triboelectric
 
             var mask = reader.ReadByte(5);
             // Both flags keep the masked bit value, so a set flag is stored as 4 or 8, not as 1.
-            var alarmRule = mask & (int)AlarmRuleMask;
-            var temperatureCorrection = mask & (int)TemperatureCorrectionMask;
+            var alarmRule = mask & AlarmRuleMask;
+            var temperatureCorrection = mask & TemperatureCorrectionMask;
 
             var setupMethod = reader.ReadByte(6);
             var fenceTypeId = reader.ReadByte(7);
