@@ -35,7 +35,7 @@ namespace DetectorControlPanel.Communication
       m_buffer[0] = StartByte;
       m_buffer[1] = r.DeviceAddress;
       m_buffer[2] = r.Command;
-      m_buffer[3] = r.DataSize;
+      m_buffer[DataSizeIndex] = r.DataSize;
 
       //запись данных
       r.WriteData(this);
