@@ -2,12 +2,12 @@ namespace DetectorControlPanel.Model
 {
     class ADC
     {        
-        readonly int m_maximalDigitalValuel;
+        readonly int m_maximalDigitalValue;
         readonly double m_maximalAnalogValue;
 
-        public ADC(int maximalDigitalValuel, double maximalAnalogValue)
+        public ADC(int maximalDigitalValue, double maximalAnalogValue)
         {
-            m_maximalDigitalValuel = maximalDigitalValuel;
+            m_maximalDigitalValue = maximalDigitalValue;
             m_maximalAnalogValue = maximalAnalogValue;        
         }
         
@@ -15,7 +15,7 @@ namespace DetectorControlPanel.Model
         {
             get
             {
-                return m_maximalAnalogValue / m_maximalDigitalValuel;
+                return m_maximalAnalogValue / m_maximalDigitalValue;
             }
         }
 
@@ -25,7 +25,7 @@ namespace DetectorControlPanel.Model
         /// </summary>
         public double ConvertToAnalog(int adcReading, int gain = 1)
         {          
-            return adcReading * (m_maximalAnalogValue / m_maximalDigitalValuel) / gain;
+            return adcReading * (m_maximalAnalogValue / m_maximalDigitalValue) / gain;
         }
     }
 

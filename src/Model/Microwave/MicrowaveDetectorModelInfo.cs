@@ -123,10 +123,10 @@ namespace DetectorControlPanel.Model.Microwave
 			return (rawData >> 4) & 7;
 		}
 
-		private static MicrowaveAntennaId GetAntennaTypeFromPacketData(int rawAntennnaType)
+		private static MicrowaveAntennaId GetAntennaTypeFromPacketData(int rawAntennaType)
 		{
 			// Raw values 2, 6 and 7 map to Unknown, which is shown as "???".
-			switch (rawAntennnaType)
+			switch (rawAntennaType)
 			{
 			case 0:
 				return MicrowaveAntennaId.Type008;

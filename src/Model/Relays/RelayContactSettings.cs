@@ -24,15 +24,15 @@ namespace DetectorControlPanel.Model.Relays
 
 		public int Count { get; }
 
-		public RelayContacts this[int relayIdex]
+		public RelayContacts this[int relayIndex]
 		{
 			get
 			{
-				if (relayIdex < 0 || relayIdex >= Count)
+				if (relayIndex < 0 || relayIndex >= Count)
 				{
-					throw new ArgumentException("Invalid relay index", "relayIdex");
+					throw new ArgumentException("Invalid relay index", "relayIndex");
 				}
-				return RelayConverter.FromBoolean(m_settings[IndexToMask(relayIdex)]);
+				return RelayConverter.FromBoolean(m_settings[IndexToMask(relayIndex)]);
 			}
 		}
 
