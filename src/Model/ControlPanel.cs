@@ -99,11 +99,11 @@ namespace DetectorControlPanel.Model
             {
                 // Code 2 selects microwave and 3 triboelectric; any other code gets the generic
                 // detector.
-                case 2:
+                case (int)OperatingTypeId.Microwave:
                     m_detector = CreateMicrowaveDetector();
                     break;
 
-                case 3:
+                case (int)OperatingTypeId.Triboelectric:
                     m_detector = CreateTriboelectricDetector();
                     break;
 

@@ -38,7 +38,7 @@ namespace DetectorControlPanel.Model
         /// </summary>
         public bool OnlyThresholdHL
         {
-            get { return (m_setupMethod.Value == 3); }
+            get { return (m_setupMethod.Value == Microwave.SetupMethod.Special2); }
         }
 
 

@@ -21,31 +21,30 @@ namespace DetectorControlPanel.Model.Microwave
 		private readonly int m_signalState;
 
 		/// <summary>
-		/// The literal bits match the mask constants: low power 1, high 2, low 4, noise 8, failure
-		/// 16.
+		/// Each flag sets its mask bit: low power 1, high 2, low 4, noise 8, failure 16.
 		/// </summary>
 		public HardwareStatus(bool lowPower, bool isHigh, bool isLow, bool noisy, bool failure)
 		{
 			m_signalState = 0;
 			if (lowPower)
 			{
-				m_signalState |= 1;
+				m_signalState |= PowerIsLowMask;
 			}
 			if (isHigh)
 			{
-				m_signalState |= 2;
+				m_signalState |= LevelIsTooHighMask;
 			}
 			if (isLow)
 			{
-				m_signalState |= 4;
+				m_signalState |= LevelIsTooLowMask;
 			}
 			if (noisy)
 			{
-				m_signalState |= 8;
+				m_signalState |= NoiseLevelIsTooHighMask;
 			}
 			if (failure)
 			{
-				m_signalState |= 16;
+				m_signalState |= HardwareFailureMask;
 			}
 		}
 
@@ -61,7 +60,7 @@ namespace DetectorControlPanel.Model.Microwave
 		{
 			get
 			{
-				return (m_signalState & 1) != 0;
+				return (m_signalState & PowerIsLowMask) != 0;
 			}
 		}
 
@@ -69,7 +68,7 @@ namespace DetectorControlPanel.Model.Microwave
 		{
 			get
 			{
-				return (m_signalState & 0x10) != 0;
+				return (m_signalState & HardwareFailureMask) != 0;
 			}
 		}
 
@@ -77,7 +76,7 @@ namespace DetectorControlPanel.Model.Microwave
 		{
 			get
 			{
-				return (m_signalState & 8) != 0;
+				return (m_signalState & NoiseLevelIsTooHighMask) != 0;
 			}
 		}
 
@@ -85,7 +84,7 @@ namespace DetectorControlPanel.Model.Microwave
 		{
 			get
 			{
-				return (m_signalState & 4) != 0;
+				return (m_signalState & LevelIsTooLowMask) != 0;
 			}
 		}
 
@@ -93,7 +92,7 @@ namespace DetectorControlPanel.Model.Microwave
 		{
 			get
 			{
-				return (m_signalState & 2) != 0;
+				return (m_signalState & LevelIsTooHighMask) != 0;
 			}
 		}
 

@@ -13,7 +13,7 @@ namespace DetectorControlPanel.Model.Relays
 
 		public RelayContactSettingBuilder(int relayCount)
 		{
-			if (relayCount > 32)
+			if (relayCount > RelayContactSettings.MaxCount)
 			{
 				throw new ArgumentException("Invalid relay count", "relayCount");
 			}

@@ -15,11 +15,11 @@ namespace DetectorControlPanel.Model.Triboelectric
 		{
 			switch (methodId)
 			{
-			case 0:
+			case Auto:
 				return Properties.Resources.SetupMethodAuto;
-			case 1:
+			case Manual:
 				return Properties.Resources.SetupMethodManual;
-			case 2:
+			case Special:
 				return Properties.Resources.SetupMethodSpecial;
 			default:
 				return string.Format("Unknown {0}", methodId);

@@ -50,7 +50,7 @@ namespace DetectorControlPanel.Model.Microwave.Presets
 			// The sensitivity of every zone length from 1 to 30 must exist in the thresholds
 			// table. Otherwise the KeyNotFoundException becomes a PresetValidationException naming
 			// the model.
-			for (int i = 1; i <= ZoneSensitivityPresets.MaximalZoneNumber; i++)
+			for (int i = ZoneSensitivityPresets.MinimalZoneNumber; i <= ZoneSensitivityPresets.MaximalZoneNumber; i++)
 			{
 				var sensitivity = m_zoneSensitivityPresets.GetZoneSensitivity(i);
 				try
