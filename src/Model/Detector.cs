@@ -135,10 +135,10 @@ namespace DetectorControlPanel.Model
             using (var writer = new StreamWriter(filePath))
             {
                 // From the highest id down, so ids above the number of messages are written too.
-                for (var count = m_messages.Keys.DefaultIfEmpty().Max(); count >= 0; count--)
+                for (var id = m_messages.Keys.DefaultIfEmpty().Max(); id >= 0; id--)
                 {
                     EventLogMessage message;
-                    if (m_messages.TryGetValue(count, out message))
+                    if (m_messages.TryGetValue(id, out message))
                     {
                         writer.WriteLine("{0:0000}\t{1}\t{2}", message.Id,
                                          UiUtilities.FormatDateTime(message.TimeStamp), message.Message);

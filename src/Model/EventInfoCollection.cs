@@ -33,10 +33,10 @@ namespace DetectorControlPanel.Model
             
             if (m_eventInfos.Count > 0)
             {
-                var tmp = m_eventInfos[m_eventInfos.Count - 1];
-                if (!tmp.IsEnded)
+                var last = m_eventInfos[m_eventInfos.Count - 1];
+                if (!last.IsEnded)
                 {
-                    lastEvent = tmp;
+                    lastEvent = last;
                 }
             }
 

@@ -61,9 +61,9 @@ namespace DetectorControlPanel.Model.Microwave
 				{
 					result = GetSensitivityPresets();
 				}
-				catch (Exception value)
+				catch (Exception ex)
 				{
-					Console.WriteLine(value);
+					Console.WriteLine(ex);
 				}
 				return result;
 			}

@@ -53,15 +53,15 @@ namespace DetectorControlPanel.Model.Triboelectric
 		public override void ParseState(IPacketReader reader)
 		{
 			// Byte 0 is the one-based input id. Zero, or any id past the input count, is rejected.
-			int inputIndex = reader.ReadByte(0);
-			if (inputIndex > m_inputs.Count || inputIndex == 0)
+			int inputId = reader.ReadByte(0);
+			if (inputId > m_inputs.Count || inputId == 0)
 			{
-				throw new ProtocolException(string.Format("Unexpected sensor id: {0}", inputIndex));
+				throw new ProtocolException(string.Format("Unexpected sensor id: {0}", inputId));
 			}
-			Input input = m_inputs[inputIndex - 1];
+			Input input = m_inputs[inputId - 1];
 			// Alarm byte: bit 0 is the general alarm, bit 1 band F1, bit 2 band F2.
 			int alarmState = reader.ReadByte(2);
-			byte hardwareStatus = reader.ReadByte(4);
+			byte hardwareStatusByte = reader.ReadByte(4);
 			input.AlarmState.Set(alarmState);
 			if ((alarmState & 1) != 0)
 			{
@@ -73,11 +73,11 @@ namespace DetectorControlPanel.Model.Triboelectric
 			}
 			input.AlarmF1.Set((alarmState & 2) != 0);
 			input.AlarmF2.Set((alarmState & 4) != 0);
-			HardwareStatus hardwareStatus2 = new HardwareStatus((hardwareStatus & 1) != 0, (hardwareStatus & 2) != 0, (hardwareStatus & 4) != 0, (hardwareStatus & 8) != 0);
-			input.HardwareStatus.Set(hardwareStatus2);
+			HardwareStatus hardwareStatus = new HardwareStatus((hardwareStatusByte & 1) != 0, (hardwareStatusByte & 2) != 0, (hardwareStatusByte & 4) != 0, (hardwareStatusByte & 8) != 0);
+			input.HardwareStatus.Set(hardwareStatus);
 			// Low voltage is also copied to the detector-wide power supply, so the last input
 			// parsed decides it.
-			bool isLowVoltage = (hardwareStatus & 1) != 0;
+			bool isLowVoltage = (hardwareStatusByte & 1) != 0;
 			base.PowerSupply.LowVoltage.Set(isLowVoltage);
 		}
 

@@ -41,10 +41,10 @@ namespace DetectorControlPanel.Model.Microwave.Presets
 			for (int index = 0; index < sensitivities.Length; index++)
 			{
 				var s = sensitivities[index];
-				var dif = System.Math.Abs(rawSensitivity - s);
-				if (dif < prevDiff)
+				var diff = System.Math.Abs(rawSensitivity - s);
+				if (diff < prevDiff)
 				{
-					prevDiff = dif;
+					prevDiff = diff;
 					sensitivity = s;
 					sensitivityIndex = index;
 				}

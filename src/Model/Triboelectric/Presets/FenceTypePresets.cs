@@ -82,9 +82,9 @@ namespace DetectorControlPanel.Model.Triboelectric.Presets
 			try
 			{
 				XmlNode root = doc.SelectSingleNode("FenceTypes");
-				foreach (XmlNode node2 in root.ChildNodes)
+				foreach (XmlNode child in root.ChildNodes)
 				{
-					if (!(node2 is XmlElement node))
+					if (!(child is XmlElement node))
 					{
 						continue;
 					}
@@ -114,12 +114,12 @@ namespace DetectorControlPanel.Model.Triboelectric.Presets
 
 		private XmlSchema GetSchema()
 		{
-			Assembly callingAssembly = Assembly.GetExecutingAssembly();
+			Assembly assembly = Assembly.GetExecutingAssembly();
 			// The resource name follows this class's namespace, so moving the class or the .xsd
 			// breaks the lookup.
 			string resourceName = $"{GetType().Namespace}.FenceTypes.xsd";
 			XmlSchema schema;
-			using (Stream stream = callingAssembly.GetManifestResourceStream(resourceName))
+			using (Stream stream = assembly.GetManifestResourceStream(resourceName))
 			{
 				if (stream == null)
 				{
