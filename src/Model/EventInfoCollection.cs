@@ -56,8 +56,7 @@ namespace DetectorControlPanel.Model
                 // If this is not ended event then something went wrong
                 if ((null == lastEvent) || (lastEvent.IsEnded))
                 {
-                    var e = new EventInfo();
-                    m_eventInfos.Add(e);
+                    m_eventInfos.Add(new EventInfo());
                 }
             }
             else

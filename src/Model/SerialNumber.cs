@@ -75,8 +75,7 @@ namespace DetectorControlPanel.Model
 
             if (obj is SerialNumber)
             {
-                var p = (SerialNumber)obj;
-                return Equals(p);
+                return Equals((SerialNumber)obj);
             }
 
             return false;

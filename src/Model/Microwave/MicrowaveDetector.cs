@@ -114,8 +114,7 @@ namespace DetectorControlPanel.Model.Microwave
 		{
 			// Only a zero avg is below double.Epsilon, so only that case returns zeroValue. A NaN
 			// avg yields NaN.
-			double epsilon = double.Epsilon;
-			if (Math.Abs(avg) < epsilon)
+			if (Math.Abs(avg) < double.Epsilon)
 			{
 				return zeroValue;
 			}
