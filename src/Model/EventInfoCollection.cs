@@ -33,10 +33,10 @@ namespace DetectorControlPanel.Model
             
             if (m_eventInfos.Count > 0)
             {
-                var tmp = m_eventInfos[m_eventInfos.Count - 1];
-                if (!tmp.IsEnded)
+                var last = m_eventInfos[m_eventInfos.Count - 1];
+                if (!last.IsEnded)
                 {
-                    lastEvent = tmp;
+                    lastEvent = last;
                 }
             }
 
@@ -56,8 +56,7 @@ namespace DetectorControlPanel.Model
                 // If this is not ended event then something went wrong
                 if ((null == lastEvent) || (lastEvent.IsEnded))
                 {
-                    var e = new EventInfo();
-                    m_eventInfos.Add(e);
+                    m_eventInfos.Add(new EventInfo());
                 }
             }
             else
