@@ -258,10 +258,10 @@ namespace DetectorControlPanel.UI.Triboelectric
             this.UpdateTemperatureCorrectionButton(e.Value);
         }
 
-        private void UpdateGainButton(int eValue)
+        private void UpdateGainButton(int gain)
         {
             var formatter = new GainFormatter();
-            btnGain.Text = $"{Resources.Gain}{Environment.NewLine}{formatter.Format(eValue)}";
+            btnGain.Text = $"{Resources.Gain}{Environment.NewLine}{formatter.Format(gain)}";
         }
 
         private void UpdateAlarmRuleButton(int alarmRuleValue)
@@ -300,58 +300,58 @@ namespace DetectorControlPanel.UI.Triboelectric
             btnActionTimeF2.Visible = destructionPanelVisible;
         }
 
-        private void UpdateFenceTypeButton(int eValue)
+        private void UpdateFenceTypeButton(int fenceTypeId)
         {
             // The fence type name is looked up among the detector's presets by id.
-            btnFenceType.Text = $"{Resources.FenceType}{Environment.NewLine}{UiUtilities.GetFenceTypeName(eValue, Detector.FenceTypePresets)}";
+            btnFenceType.Text = $"{Resources.FenceType}{Environment.NewLine}{UiUtilities.GetFenceTypeName(fenceTypeId, Detector.FenceTypePresets)}";
         }
 
-        private void UpdateFenceHardnessButtonF1(int eValue)
+        private void UpdateFenceHardnessButtonF1(int fenceHardness)
         {
             var formatter       = new FenceHardnessFormatter();
-            btnFenceHardnessF1.Text = $"{Resources.FenceHardness}{Environment.NewLine}{formatter.Format(eValue)}";
+            btnFenceHardnessF1.Text = $"{Resources.FenceHardness}{Environment.NewLine}{formatter.Format(fenceHardness)}";
         }
-        private void UpdateFenceHardnessButtonF2(int eValue)
+        private void UpdateFenceHardnessButtonF2(int fenceHardness)
         {
             var formatter       = new FenceHardnessFormatter();
-            btnFenceHardnessF2.Text = $"{Resources.FenceHardness}{Environment.NewLine}{formatter.Format(eValue)}";
+            btnFenceHardnessF2.Text = $"{Resources.FenceHardness}{Environment.NewLine}{formatter.Format(fenceHardness)}";
         }
 
 
-        private void UpdateF1ThresholdButton(int eValue)
+        private void UpdateF1ThresholdButton(int threshold)
         {
-            btnThresholdF1.Text        = $"{Resources.Threshold}{Environment.NewLine}{eValue}";
+            btnThresholdF1.Text        = $"{Resources.Threshold}{Environment.NewLine}{threshold}";
         }
-        private void UpdateF2ThresholdButton(int eValue)
+        private void UpdateF2ThresholdButton(int threshold)
         {
-            btnThresholdF2.Text        = $"{Resources.Threshold}{Environment.NewLine}{eValue}";
+            btnThresholdF2.Text        = $"{Resources.Threshold}{Environment.NewLine}{threshold}";
         }
 
-        private void UpdateF1OvercomeTimeButton(int eValue)
+        private void UpdateF1OvercomeTimeButton(int overcomeTime)
         {
-            btnOvercomeTimeF1.Text       = $"{Resources.OvercomingTime}{Environment.NewLine}{UiUtilities.TimeInSecondsToString(eValue)}";
+            btnOvercomeTimeF1.Text       = $"{Resources.OvercomingTime}{Environment.NewLine}{UiUtilities.TimeInSecondsToString(overcomeTime)}";
         }
 
-        private void UpdateF2OvercomeTimeButton(int eValue)
+        private void UpdateF2OvercomeTimeButton(int overcomeTime)
         {
             // The destruction stage's overcome time is shown under the DestructionTime caption.
             // The overcome stage uses OvercomingTime.
-            btnOvercomeTimeF2.Text       = $"{Resources.DestructionTime}{Environment.NewLine}{UiUtilities.TimeInSecondsToString(eValue)}";
+            btnOvercomeTimeF2.Text       = $"{Resources.DestructionTime}{Environment.NewLine}{UiUtilities.TimeInSecondsToString(overcomeTime)}";
         }
 
-        private void UpdateActionCountF1Button(ActionSeries eValue)
+        private void UpdateActionCountF1Button(ActionSeries actionCount)
         {
-            btnActionTimeF1.Text         = $"{Resources.ActionTime}{Environment.NewLine}{eValue}";
+            btnActionTimeF1.Text         = $"{Resources.ActionTime}{Environment.NewLine}{actionCount}";
         }
-        private void UpdateActionCountF2Button(ActionSeries eValue)
+        private void UpdateActionCountF2Button(ActionSeries actionCount)
         {
-            btnActionTimeF2.Text         = $"{Resources.ActionTime}{Environment.NewLine}{eValue}";
+            btnActionTimeF2.Text         = $"{Resources.ActionTime}{Environment.NewLine}{actionCount}";
         }
 
-        private void UpdateTemperatureCorrectionButton(int eValue)
+        private void UpdateTemperatureCorrectionButton(int temperatureCorrection)
         {
             var formatter       = new TemperatureCorrectionFormatter();
-            btnTemperatureCorrection.Text = $"{Resources.TemperatureCorrection}{Environment.NewLine}{formatter.Format(eValue)}";
+            btnTemperatureCorrection.Text = $"{Resources.TemperatureCorrection}{Environment.NewLine}{formatter.Format(temperatureCorrection)}";
         }
 
         private void btnSetupMethod_Click(object sender, EventArgs e)
@@ -512,12 +512,12 @@ namespace DetectorControlPanel.UI.Triboelectric
         /// Action counts are an ActionSeries rather than an int, so they use their own dialog
         /// instead of ParameterForm.
         /// </summary>
-        private void ShowActionTimeForm(DetectorParameterId parameterId, ActionSeries v)
+        private void ShowActionTimeForm(DetectorParameterId parameterId, ActionSeries series)
         {
             using (var form = new ActionTimeForm(Detector, parameterId))
             {
                 form.InputIndex = InputIndex;
-                form.SetValue(v); 
+                form.SetValue(series); 
                 form.ShowDialog(this);
             }
         }
