@@ -279,19 +279,19 @@ namespace DetectorControlPanel.UI.Triboelectric
         {
             btnSetupMethod.Text = $"{Resources.SetupMethod}{Environment.NewLine}{SetupMethod.ToString(setupMethod)}";
 
-            btnFenceType.Enabled = setupMethod == 0;
-            var advancedOrDestruction = setupMethod != 0;
-            btnGain.Enabled = advancedOrDestruction;
-            btnFenceHardnessF1.Enabled = advancedOrDestruction;
-            btnFenceHardnessF2.Enabled = advancedOrDestruction;
-            btnOvercomeTimeF1.Enabled = advancedOrDestruction;
-            btnOvercomeTimeF2.Enabled = advancedOrDestruction;
-            btnActionTimeF1.Enabled = advancedOrDestruction;
-            btnActionTimeF2.Enabled = advancedOrDestruction;
+            btnFenceType.Enabled = setupMethod == SetupMethod.Auto;
+            var manualOrSpecial = setupMethod != SetupMethod.Auto;
+            btnGain.Enabled = manualOrSpecial;
+            btnFenceHardnessF1.Enabled = manualOrSpecial;
+            btnFenceHardnessF2.Enabled = manualOrSpecial;
+            btnOvercomeTimeF1.Enabled = manualOrSpecial;
+            btnOvercomeTimeF2.Enabled = manualOrSpecial;
+            btnActionTimeF1.Enabled = manualOrSpecial;
+            btnActionTimeF2.Enabled = manualOrSpecial;
 
             // The destruction buttons are hidden one by one as well as through their group box, so
             // each one's Visible flag matches the method.
-            bool destructionPanelVisible = setupMethod == 2;
+            bool destructionPanelVisible = setupMethod == SetupMethod.Special;
             gbxDestruction.Visible = destructionPanelVisible;
             btnAlarmRule.Visible = destructionPanelVisible;
             btnFenceHardnessF2.Visible = destructionPanelVisible;
@@ -448,7 +448,7 @@ namespace DetectorControlPanel.UI.Triboelectric
             {  
                 form.InputIndex        = InputIndex;
                 // Thresholds are edited in the range 10 to 30000 and shown as the raw number.
-                form.SetValues(currentValue,10, 30000, new SimpleFormatter());
+                form.SetValues(currentValue,FrequencyBandParameters.MinimalThreshold, FrequencyBandParameters.MaximalThreshold, new SimpleFormatter());
                 form.ShowDialog(this);
             }
         }
