@@ -360,15 +360,11 @@ namespace DetectorControlPanel.UI.Triboelectric
             {
                 // Offers the choices 0 to 2, the three setup methods that UpdateSetupMethodButton
                 // branches on.
-                int[] array = new int[] { 0, 1, 2 };
-                for (int i = 0; i < array.Length; i++)
-                {
-                    array[i] = i;
-                }
+                int[] methods = new int[] { SetupMethod.Auto, SetupMethod.Manual, SetupMethod.Special };
 
                 form.InputIndex        = InputIndex;
                 form.Init(Detector, Detector.FenceTypePresets);
-                form.SetValues(Detector.Inputs[InputIndex].Parameters.SetupMethod.Value, array, new SetupMethodFormatter());
+                form.SetValues(Detector.Inputs[InputIndex].Parameters.SetupMethod.Value, methods, new SetupMethodFormatter());
                 form.ShowDialog(this);
             }
         }
