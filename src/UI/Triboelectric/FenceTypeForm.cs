@@ -59,11 +59,11 @@ namespace DetectorControlPanel.UI.Triboelectric
 
 			ApplyUiLanguage ();
 
-			int iFenceType = (int)m_input.Parameters.FenceTypeId.Value;
+			int fenceTypeId = m_input.Parameters.FenceTypeId.Value;
 
 			// Ids 1 to 4 map to the four buttons. Checking a button raises CheckedChanged, which
 			// loads its pictures. Any other id leaves no button checked and no pictures loaded.
-			switch (iFenceType)
+			switch (fenceTypeId)
 			{
 				case 1:
 					rbtLight.Checked = true;
@@ -82,9 +82,9 @@ namespace DetectorControlPanel.UI.Triboelectric
 
 		void ApplyUiLanguage ()
 		{
-			TextInfo cultureInfo = CultureInfo.CurrentCulture.TextInfo;
+			TextInfo textInfo = CultureInfo.CurrentCulture.TextInfo;
 
-			Text = cultureInfo.ToTitleCase (Properties.Resources.FenceType);
+			Text = textInfo.ToTitleCase (Properties.Resources.FenceType);
 
 			rbtLight.Text =  Properties.Resources.FenceTypeLight;
 			rbtMedium.Text = Properties.Resources.FenceTypeMedium;
