@@ -121,9 +121,9 @@ namespace DetectorControlPanel.UI.Triboelectric
 
 			foreach (IDetectorView view in Views)
 			{
-				ISupportedSetupMethod o = view as ISupportedSetupMethod;
-				if (o != null)
-					ShowView(view, o.IsSetupMethodSupported(setupMethod));
+				ISupportedSetupMethod setupMethodView = view as ISupportedSetupMethod;
+				if (setupMethodView != null)
+					ShowView(view, setupMethodView.IsSetupMethodSupported(setupMethod));
 			}
 		}
 	}
