@@ -22,7 +22,7 @@ namespace DetectorControlPanel.UI
 		private ushort[] m_maxLevels;
 
 		// constants
-		private const int DeltaSpacing = 3;                         // vert line spacing beteen interval levels
+		private const int DeltaSpacing = 3;                         // vert line spacing between interval levels
 		private const int LevelLineHeight = 2;						// height of level lines
 		private const int MaxLevel = ushort.MaxValue;				// max level of adc sample
 
@@ -208,8 +208,7 @@ namespace DetectorControlPanel.UI
 				int index = (int)((label.ToPosition + label.FromPosition) / 2);
 				if (LabelClickedOnAxisX != null)
 				{
-					ChartLabelClickedEventArgs args = new ChartLabelClickedEventArgs(index);
-					LabelClickedOnAxisX(this, args);
+					LabelClickedOnAxisX(this, new ChartLabelClickedEventArgs(index));
 				}
 			}
 		}
@@ -385,9 +384,9 @@ namespace DetectorControlPanel.UI
 
 		private void UpdateChartScale()
 		{
-			double chartArea = MaxLevel;
+			double maxLevel = MaxLevel;
 			// Example: zoom 20 gives 65535 / 20 = 3276.75, and zoom 1 shows the full ADC range.
-			ChartAreas[0].AxisY.Maximum = chartArea / m_zoomFactor;
+			ChartAreas[0].AxisY.Maximum = maxLevel / m_zoomFactor;
 			// Kept in the user setting so the next Init restores this zoom.
 			Properties.Settings.Default.ScanZoom = m_zoomFactor;
 			m_titleZoom.Text = string.Format("{0}: x{1}", Resources.Zoom, m_zoomFactor);
