@@ -258,10 +258,10 @@ namespace DetectorControlPanel.UI.Triboelectric
             this.UpdateTemperatureCorrectionButton(e.Value);
         }
 
-        private void UpdateGainButton(int eValue)
+        private void UpdateGainButton(int gain)
         {
             var formatter = new GainFormatter();
-            btnGain.Text = $"{Resources.Gain}{Environment.NewLine}{formatter.Format(eValue)}";
+            btnGain.Text = $"{Resources.Gain}{Environment.NewLine}{formatter.Format(gain)}";
         }
 
         private void UpdateAlarmRuleButton(int alarmRuleValue)
@@ -279,19 +279,19 @@ namespace DetectorControlPanel.UI.Triboelectric
         {
             btnSetupMethod.Text = $"{Resources.SetupMethod}{Environment.NewLine}{SetupMethod.ToString(setupMethod)}";
 
-            btnFenceType.Enabled = setupMethod == 0;
-            var advancedOrDestruction = setupMethod != 0;
-            btnGain.Enabled = advancedOrDestruction;
-            btnFenceHardnessF1.Enabled = advancedOrDestruction;
-            btnFenceHardnessF2.Enabled = advancedOrDestruction;
-            btnOvercomeTimeF1.Enabled = advancedOrDestruction;
-            btnOvercomeTimeF2.Enabled = advancedOrDestruction;
-            btnActionTimeF1.Enabled = advancedOrDestruction;
-            btnActionTimeF2.Enabled = advancedOrDestruction;
+            btnFenceType.Enabled = setupMethod == SetupMethod.Auto;
+            var manualOrSpecial = setupMethod != SetupMethod.Auto;
+            btnGain.Enabled = manualOrSpecial;
+            btnFenceHardnessF1.Enabled = manualOrSpecial;
+            btnFenceHardnessF2.Enabled = manualOrSpecial;
+            btnOvercomeTimeF1.Enabled = manualOrSpecial;
+            btnOvercomeTimeF2.Enabled = manualOrSpecial;
+            btnActionTimeF1.Enabled = manualOrSpecial;
+            btnActionTimeF2.Enabled = manualOrSpecial;
 
             // The destruction buttons are hidden one by one as well as through their group box, so
             // each one's Visible flag matches the method.
-            bool destructionPanelVisible = setupMethod == 2;
+            bool destructionPanelVisible = setupMethod == SetupMethod.Special;
             gbxDestruction.Visible = destructionPanelVisible;
             btnAlarmRule.Visible = destructionPanelVisible;
             btnFenceHardnessF2.Visible = destructionPanelVisible;
@@ -300,58 +300,58 @@ namespace DetectorControlPanel.UI.Triboelectric
             btnActionTimeF2.Visible = destructionPanelVisible;
         }
 
-        private void UpdateFenceTypeButton(int eValue)
+        private void UpdateFenceTypeButton(int fenceTypeId)
         {
             // The fence type name is looked up among the detector's presets by id.
-            btnFenceType.Text = $"{Resources.FenceType}{Environment.NewLine}{UiUtilities.GetFenceTypeName(eValue, Detector.FenceTypePresets)}";
+            btnFenceType.Text = $"{Resources.FenceType}{Environment.NewLine}{UiUtilities.GetFenceTypeName(fenceTypeId, Detector.FenceTypePresets)}";
         }
 
-        private void UpdateFenceHardnessButtonF1(int eValue)
+        private void UpdateFenceHardnessButtonF1(int fenceHardness)
         {
             var formatter       = new FenceHardnessFormatter();
-            btnFenceHardnessF1.Text = $"{Resources.FenceHardness}{Environment.NewLine}{formatter.Format(eValue)}";
+            btnFenceHardnessF1.Text = $"{Resources.FenceHardness}{Environment.NewLine}{formatter.Format(fenceHardness)}";
         }
-        private void UpdateFenceHardnessButtonF2(int eValue)
+        private void UpdateFenceHardnessButtonF2(int fenceHardness)
         {
             var formatter       = new FenceHardnessFormatter();
-            btnFenceHardnessF2.Text = $"{Resources.FenceHardness}{Environment.NewLine}{formatter.Format(eValue)}";
+            btnFenceHardnessF2.Text = $"{Resources.FenceHardness}{Environment.NewLine}{formatter.Format(fenceHardness)}";
         }
 
 
-        private void UpdateF1ThresholdButton(int eValue)
+        private void UpdateF1ThresholdButton(int threshold)
         {
-            btnThresholdF1.Text        = $"{Resources.Threshold}{Environment.NewLine}{eValue}";
+            btnThresholdF1.Text        = $"{Resources.Threshold}{Environment.NewLine}{threshold}";
         }
-        private void UpdateF2ThresholdButton(int eValue)
+        private void UpdateF2ThresholdButton(int threshold)
         {
-            btnThresholdF2.Text        = $"{Resources.Threshold}{Environment.NewLine}{eValue}";
+            btnThresholdF2.Text        = $"{Resources.Threshold}{Environment.NewLine}{threshold}";
         }
 
-        private void UpdateF1OvercomeTimeButton(int eValue)
+        private void UpdateF1OvercomeTimeButton(int overcomeTime)
         {
-            btnOvercomeTimeF1.Text       = $"{Resources.OvercomingTime}{Environment.NewLine}{UiUtilities.TimeInSecondsToString(eValue)}";
+            btnOvercomeTimeF1.Text       = $"{Resources.OvercomingTime}{Environment.NewLine}{UiUtilities.TimeInSecondsToString(overcomeTime)}";
         }
 
-        private void UpdateF2OvercomeTimeButton(int eValue)
+        private void UpdateF2OvercomeTimeButton(int overcomeTime)
         {
             // The destruction stage's overcome time is shown under the DestructionTime caption.
             // The overcome stage uses OvercomingTime.
-            btnOvercomeTimeF2.Text       = $"{Resources.DestructionTime}{Environment.NewLine}{UiUtilities.TimeInSecondsToString(eValue)}";
+            btnOvercomeTimeF2.Text       = $"{Resources.DestructionTime}{Environment.NewLine}{UiUtilities.TimeInSecondsToString(overcomeTime)}";
         }
 
-        private void UpdateActionCountF1Button(ActionSeries eValue)
+        private void UpdateActionCountF1Button(ActionSeries actionCount)
         {
-            btnActionTimeF1.Text         = $"{Resources.ActionTime}{Environment.NewLine}{eValue}";
+            btnActionTimeF1.Text         = $"{Resources.ActionTime}{Environment.NewLine}{actionCount}";
         }
-        private void UpdateActionCountF2Button(ActionSeries eValue)
+        private void UpdateActionCountF2Button(ActionSeries actionCount)
         {
-            btnActionTimeF2.Text         = $"{Resources.ActionTime}{Environment.NewLine}{eValue}";
+            btnActionTimeF2.Text         = $"{Resources.ActionTime}{Environment.NewLine}{actionCount}";
         }
 
-        private void UpdateTemperatureCorrectionButton(int eValue)
+        private void UpdateTemperatureCorrectionButton(int temperatureCorrection)
         {
             var formatter       = new TemperatureCorrectionFormatter();
-            btnTemperatureCorrection.Text = $"{Resources.TemperatureCorrection}{Environment.NewLine}{formatter.Format(eValue)}";
+            btnTemperatureCorrection.Text = $"{Resources.TemperatureCorrection}{Environment.NewLine}{formatter.Format(temperatureCorrection)}";
         }
 
         private void btnSetupMethod_Click(object sender, EventArgs e)
@@ -360,15 +360,11 @@ namespace DetectorControlPanel.UI.Triboelectric
             {
                 // Offers the choices 0 to 2, the three setup methods that UpdateSetupMethodButton
                 // branches on.
-                int[] array = new int[] { 0, 1, 2 };
-                for (int i = 0; i < array.Length; i++)
-                {
-                    array[i] = i;
-                }
+                int[] methods = new int[] { SetupMethod.Auto, SetupMethod.Manual, SetupMethod.Special };
 
                 form.InputIndex        = InputIndex;
                 form.Init(Detector, Detector.FenceTypePresets);
-                form.SetValues(Detector.Inputs[InputIndex].Parameters.SetupMethod.Value, array, new SetupMethodFormatter());
+                form.SetValues(Detector.Inputs[InputIndex].Parameters.SetupMethod.Value, methods, new SetupMethodFormatter());
                 form.ShowDialog(this);
             }
         }
@@ -448,7 +444,7 @@ namespace DetectorControlPanel.UI.Triboelectric
             {  
                 form.InputIndex        = InputIndex;
                 // Thresholds are edited in the range 10 to 30000 and shown as the raw number.
-                form.SetValues(currentValue,10, 30000, new SimpleFormatter());
+                form.SetValues(currentValue,FrequencyBandParameters.MinimalThreshold, FrequencyBandParameters.MaximalThreshold, new SimpleFormatter());
                 form.ShowDialog(this);
             }
         }
@@ -512,12 +508,12 @@ namespace DetectorControlPanel.UI.Triboelectric
         /// Action counts are an ActionSeries rather than an int, so they use their own dialog
         /// instead of ParameterForm.
         /// </summary>
-        private void ShowActionTimeForm(DetectorParameterId parameterId, ActionSeries v)
+        private void ShowActionTimeForm(DetectorParameterId parameterId, ActionSeries series)
         {
             using (var form = new ActionTimeForm(Detector, parameterId))
             {
                 form.InputIndex = InputIndex;
-                form.SetValue(v); 
+                form.SetValue(series); 
                 form.ShowDialog(this);
             }
         }
