@@ -229,7 +229,7 @@ namespace DetectorControlPanel.UI.Microwave
                 // While the stored setting is 253 it is left as it is; any other stored value is
                 // replaced by the current address. For example, stored 5 and address 12 leaves 12
                 // stored. An address that DetectorAddress rejects skips this write.
-                if (Properties.Settings.Default.DetectorAddress != 253)
+                if (Properties.Settings.Default.DetectorAddress != DetectorAddress.Broadcast)
                 {
                     Properties.Settings.Default.DetectorAddress = m_address;
                 }

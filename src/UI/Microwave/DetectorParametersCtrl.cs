@@ -166,15 +166,15 @@ namespace DetectorControlPanel.UI.Microwave
 
         private void UpdateUI()
         {
-            // Enabling follows the setup method: 0 allows zone length, 1 allows sensitivity, 2
-            // allows all three thresholds, and 3 allows only HL. Setup method, zone length and
-            // sensitivity also need presets, because their dialogs use them.
+            // Enabling follows the setup method: Auto allows zone length, Manual allows
+            // sensitivity, Special1 allows all three thresholds, and Special2 allows only HL. Setup
+            // method, zone length and sensitivity also need presets, because their dialogs use them.
             btnSetupMethod.Enabled = m_detectorPresets != null;
-            btnZoneLength.Enabled = m_setupMethod == 0 && m_detectorPresets != null;
-            btnSensitivity.Enabled = m_setupMethod == 1 && m_detectorPresets != null;
-            btnThresholdHL.Enabled = m_setupMethod == 2 || m_setupMethod == 3;
-            btnThresholdLL.Enabled = m_setupMethod == 2;
-            btnThresholdPL.Enabled = m_setupMethod == 2;
+            btnZoneLength.Enabled = m_setupMethod == SetupMethod.Auto && m_detectorPresets != null;
+            btnSensitivity.Enabled = m_setupMethod == SetupMethod.Manual && m_detectorPresets != null;
+            btnThresholdHL.Enabled = m_setupMethod == SetupMethod.Special1 || m_setupMethod == SetupMethod.Special2;
+            btnThresholdLL.Enabled = m_setupMethod == SetupMethod.Special1;
+            btnThresholdPL.Enabled = m_setupMethod == SetupMethod.Special1;
             btnMinimumSpeed.Enabled = true;
             btnMaximumSpeed.Enabled = true;
         }
@@ -362,7 +362,7 @@ namespace DetectorControlPanel.UI.Microwave
             // (10..70 m), and ZoneLength below 10 leaves the list empty. 30 (300 m) is the upper
             // limit whatever the model reports.
             var values = new List<int>();
-            for (int value = 1; value <= 30; value++)
+            for (int value = ZoneSensitivityPresets.MinimalZoneNumber; value <= ZoneSensitivityPresets.MaximalZoneNumber; value++)
             {
                 if ((info.ZoneLength < value * 10))
                 {
