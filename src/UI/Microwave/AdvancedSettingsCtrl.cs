@@ -224,8 +224,7 @@ namespace DetectorControlPanel.UI.Microwave
             string address;
             try
             {
-                DetectorAddress tmp = new DetectorAddress(m_address);
-                address = tmp.ToString();
+                address = new DetectorAddress(m_address).ToString();
                 // While the stored setting is 253 it is left as it is; any other stored value is
                 // replaced by the current address. For example, stored 5 and address 12 leaves 12
                 // stored. An address that DetectorAddress rejects skips this write.
@@ -258,13 +257,11 @@ namespace DetectorControlPanel.UI.Microwave
 
         private void UpdateSyncDateTimeButton()
         {
-            String text = String.Format("{0}{1}{2}: {3}",
+            btnSyncDateTime.Text = String.Format("{0}{1}{2}: {3}",
                 Properties.Resources.SynchronizeDateAndTime,
                 Environment.NewLine,
                 Properties.Resources.LastSyncDate,
                 m_synchInfo.LastSyncTime());
-
-            btnSyncDateTime.Text = text;
         }
 
         private void UpdateAlarmDurationButton()
