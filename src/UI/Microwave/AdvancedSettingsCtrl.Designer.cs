@@ -107,7 +107,7 @@ namespace DetectorControlPanel.UI.Microwave
             this.btnAlarmDuration.TabIndex = 4;
             this.btnAlarmDuration.Text = "Alarm duration";
             this.btnAlarmDuration.UseVisualStyleBackColor = true;
-            this.btnAlarmDuration.Click += new System.EventHandler(this.btnAlarmTime_Click);
+            this.btnAlarmDuration.Click += new System.EventHandler(this.btnAlarmDuration_Click);
             // 
             // btnUnitID
             // 

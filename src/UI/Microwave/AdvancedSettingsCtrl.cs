@@ -336,7 +336,7 @@ namespace DetectorControlPanel.UI.Microwave
         #endregion
 
 
-        private void btnAlarmTime_Click(object sender, EventArgs e)
+        private void btnAlarmDuration_Click(object sender, EventArgs e)
         {
             using (ParameterForm form = new ParameterForm(Detector, DetectorParameterId.AlarmSignalDuration, null))
             {
@@ -379,15 +379,15 @@ namespace DetectorControlPanel.UI.Microwave
         {
             // Unit ID editing applies only to a MicrowaveDetector; for other detectors the click
             // does nothing.
-            MicrowaveDetector d = Detector as MicrowaveDetector;
-            if (null == d)
+            MicrowaveDetector microwaveDetector = Detector as MicrowaveDetector;
+            if (null == microwaveDetector)
             {
                 return;
             }
 
             using (ParameterListForm form = new ParameterListForm(Detector, DetectorParameterId.UnitID))
             {
-                form.SetValues(d.Parameters.UnitId.Value, UnitId.GetValues(), new UnitIdFormatter());
+                form.SetValues(microwaveDetector.Parameters.UnitId.Value, UnitId.GetValues(), new UnitIdFormatter());
                 form.ShowDialog(this);
             }
         }
