@@ -308,9 +308,9 @@ namespace DetectorControlPanel.UI.Microwave
                 // Threshold choices are 1..100 percent, so 0 is never offered even if the detector
                 // reports it.
                 var values = new int[100];
-                for (int value = 0; value < values.Length; value++)
+                for (int index = 0; index < values.Length; index++)
                 {
-                    values[value] = value + 1;
+                    values[index] = index + 1;
                 }
                 dialog.SetValues(currentValue, values, new PercentFormatter());
                 // Nothing is refreshed after the dialog closes. Button texts change only through
