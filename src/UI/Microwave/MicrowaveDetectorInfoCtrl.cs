@@ -3,7 +3,6 @@ namespace DetectorControlPanel.UI.Microwave
     using Model.Microwave;
     using System.ComponentModel;
     using System.Windows.Forms;
-    using DP = Model.SignalDetails;
     using Properties;
     
     /// <summary>
@@ -183,7 +182,7 @@ namespace DetectorControlPanel.UI.Microwave
         /// Called when signal state changed.
         /// </summary>
         /// <param name="sender">The sender.</param>
-        /// <param name="e">The <see cref="DetectorControlPanel.Model.PropertyChangedEventArgs{MicrowaveHardwareStatus}"/> instance containing the event data.</param>
+        /// <param name="e">The <see cref="DetectorControlPanel.Model.PropertyChangedEventArgs{HardwareStatus}"/> instance containing the event data.</param>
         private void OnSignalStateChanged(object sender, Model.PropertyChangedEventArgs<HardwareStatus> e)
         {
             this.UpdateSignalError(e.Value);
@@ -194,7 +193,7 @@ namespace DetectorControlPanel.UI.Microwave
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="DetectorControlPanel.Model.PropertyChangedEventArgs{SignalDetails}"/> instance containing the event data.</param>
-        private void Signal_ValueChanged(object sender, Model.PropertyChangedEventArgs<DP> e)
+        private void Signal_ValueChanged(object sender, Model.PropertyChangedEventArgs<Model.SignalDetails> e)
         {
             // This only caches the level. The label is written on the next timer tick.
             m_signal = e.Value.Level;

@@ -107,7 +107,7 @@ namespace DetectorControlPanel.UI.Microwave
         /// Called when hardware status changed.
         /// </summary>
         /// <param name="sender">The sender.</param>
-        /// <param name="e">The <see cref="DetectorControlPanel.Model.PropertyChangedEventArgs{MicrowaveHardwareStatus}"/> instance containing the event data.</param>
+        /// <param name="e">The <see cref="DetectorControlPanel.Model.PropertyChangedEventArgs{HardwareStatus}"/> instance containing the event data.</param>
         private void OnHardwareStatusChanged(object sender, Model.PropertyChangedEventArgs<HardwareStatus> e)
         {
             m_hardwareStatus = e.Value;
