@@ -81,7 +81,7 @@ namespace DetectorControlPanel.UI.Microwave
             // 
             // lblSignal
             // 
-            lblSignal.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            lblSignal.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             lblSignal.AutoSize = true;
             lblSignal.Name = "lblSignal";
             // The placeholder stays until the first OnUpdateViewOnTimer call writes the cached
@@ -101,7 +101,7 @@ namespace DetectorControlPanel.UI.Microwave
             // 
             // lblUnitId
             // 
-            lblUnitId.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            lblUnitId.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             lblUnitId.AutoSize = true;
             lblUnitId.Name = "lblUnitId";
             lblUnitId.TabIndex = 18;
