@@ -224,12 +224,11 @@ namespace DetectorControlPanel.UI.Microwave
             string address;
             try
             {
-                DetectorAddress tmp = new DetectorAddress(m_address);
-                address = tmp.ToString();
+                address = new DetectorAddress(m_address).ToString();
                 // While the stored setting is 253 it is left as it is; any other stored value is
                 // replaced by the current address. For example, stored 5 and address 12 leaves 12
                 // stored. An address that DetectorAddress rejects skips this write.
-                if (Properties.Settings.Default.DetectorAddress != 253)
+                if (Properties.Settings.Default.DetectorAddress != DetectorAddress.Broadcast)
                 {
                     Properties.Settings.Default.DetectorAddress = m_address;
                 }
@@ -258,13 +257,11 @@ namespace DetectorControlPanel.UI.Microwave
 
         private void UpdateSyncDateTimeButton()
         {
-            String text = String.Format("{0}{1}{2}: {3}",
+            btnSyncDateTime.Text = String.Format("{0}{1}{2}: {3}",
                 Properties.Resources.SynchronizeDateAndTime,
                 Environment.NewLine,
                 Properties.Resources.LastSyncDate,
                 m_synchInfo.LastSyncTime());
-
-            btnSyncDateTime.Text = text;
         }
 
         private void UpdateAlarmDurationButton()
@@ -339,7 +336,7 @@ namespace DetectorControlPanel.UI.Microwave
         #endregion
 
 
-        private void btnAlarmTime_Click(object sender, EventArgs e)
+        private void btnAlarmDuration_Click(object sender, EventArgs e)
         {
             using (ParameterForm form = new ParameterForm(Detector, DetectorParameterId.AlarmSignalDuration, null))
             {
@@ -382,15 +379,15 @@ namespace DetectorControlPanel.UI.Microwave
         {
             // Unit ID editing applies only to a MicrowaveDetector; for other detectors the click
             // does nothing.
-            MicrowaveDetector d = Detector as MicrowaveDetector;
-            if (null == d)
+            MicrowaveDetector microwaveDetector = Detector as MicrowaveDetector;
+            if (null == microwaveDetector)
             {
                 return;
             }
 
             using (ParameterListForm form = new ParameterListForm(Detector, DetectorParameterId.UnitID))
             {
-                form.SetValues(d.Parameters.UnitId.Value, UnitId.GetValues(), new UnitIdFormatter());
+                form.SetValues(microwaveDetector.Parameters.UnitId.Value, UnitId.GetValues(), new UnitIdFormatter());
                 form.ShowDialog(this);
             }
         }
