@@ -374,15 +374,15 @@ namespace DetectorControlPanel.UI.Triboelectric
             using (var form = new ParameterListForm(Detector, DetectorParameterId.Gain))
             {
                 // Offers gain steps 0 to 3.
-                var array = new int[4];
-                for (int i = 0; i < array.Length; i++)
+                var values = new int[4];
+                for (int i = 0; i < values.Length; i++)
                 {
-                    array[i] = i;
+                    values[i] = i;
                 }
 
                 form.InputIndex = InputIndex;
                 // Uses the cached gain rather than reading the model again.
-                form.SetValues(m_gain, array, new GainFormatter());
+                form.SetValues(m_gain, values, new GainFormatter());
                 form.ShowDialog(this);
             }
         }
@@ -391,11 +391,11 @@ namespace DetectorControlPanel.UI.Triboelectric
         {
             using (var form = new ParameterListForm(Detector, DetectorParameterId.AlarmRule))
             {
-                var array = new int[2] { 0, 1 };
+                var values = new int[2] { 0, 1 };
                 form.InputIndex        = InputIndex;
                 // Any non-zero alarm rule selects entry 1, so a stored value outside {0, 1} still
                 // preselects an item in the list.
-                form.SetValues(Detector.Inputs[InputIndex].Parameters.AlarmRule.Value == 0 ? 0 : 1, array, new AlarmRuleFormatter());
+                form.SetValues(Detector.Inputs[InputIndex].Parameters.AlarmRule.Value == 0 ? 0 : 1, values, new AlarmRuleFormatter());
                 form.ShowDialog(this);
             }
         }
@@ -414,16 +414,16 @@ namespace DetectorControlPanel.UI.Triboelectric
         {
             using (var form = new ParameterListForm(Detector, parameterId))
             {
-                // Offers hardness values 1 to 10, so there is no zero entry. For example, array[0]
-                // = 1 and array[9] = 10.
-                var array = new int[10];
-                for (int i = 0; i < array.Length; i++)
+                // Offers hardness values 1 to 10, so there is no zero entry. For example, values[0]
+                // = 1 and values[9] = 10.
+                var values = new int[10];
+                for (int i = 0; i < values.Length; i++)
                 {
-                    array[i] = i + 1;
+                    values[i] = i + 1;
                 }
 
                 form.InputIndex = InputIndex;
-                form.SetValues(value,array, new FenceHardnessFormatter()); 
+                form.SetValues(value,values, new FenceHardnessFormatter()); 
                 form.ShowDialog(this);
             }
         }
@@ -496,10 +496,10 @@ namespace DetectorControlPanel.UI.Triboelectric
         {
             using (var form = new ParameterListForm(Detector, DetectorParameterId.TemperatureCorrection))
             {
-                var array = new int[2] { 0, 1 };
+                var values = new int[2] { 0, 1 };
                 form.InputIndex       = Input.SensorIndex;
                 // Any non-zero value selects entry 1, the same rule the alarm rule dialog uses.
-                form.SetValues(Input.Parameters.TemperatureCorrection.Value == 0 ? 0 : 1, array, new TemperatureCorrectionFormatter());
+                form.SetValues(Input.Parameters.TemperatureCorrection.Value == 0 ? 0 : 1, values, new TemperatureCorrectionFormatter());
                 form.ShowDialog(this);
             }
         }
