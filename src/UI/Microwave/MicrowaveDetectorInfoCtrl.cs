@@ -205,7 +205,7 @@ namespace DetectorControlPanel.UI.Microwave
         /// <param name="state">The state.</param>
         private void UpdateSignalError(HardwareStatus state)
         {
-            // HighSignal, low signal and signl noise info is display by other controls, we show only harware failure.
+            // High signal, low signal and signal noise are displayed by other controls; only a hardware failure is shown here.
             HardwareStatus failureState = new HardwareStatus(false, state.HighSignal, state.LowSignal, state.HighSignalNoise, state.HardwareFailure);
             // The icon alignment is set on every call, before SetError, so the icon sits to the
             // right of the value label.

@@ -27,7 +27,7 @@ namespace DetectorControlPanel.UI.Microwave
 
         /// <summary>
         /// Gets the name of the label text X.
-        /// Implemented be the derived typed to parse the id value and return the text for the X label.
+        /// Implemented by the derived type to parse the id value and return the text for the X label.
         /// </summary>
         /// <param name="id">The id.</param>
         /// <returns>Label as string</returns>
@@ -40,7 +40,7 @@ namespace DetectorControlPanel.UI.Microwave
 
         /// <summary>
         /// Determines whether the label specified by id is selected.
-        /// Implemented be the derived typed to parse the id value and return if the value is the same as the selected task.
+        /// Implemented by the derived type to parse the id value and return if the value is the same as the selected task.
         /// </summary>
         /// <param name="id">The id.</param>
         /// <returns>true if selected, else false.</returns>
