@@ -74,7 +74,7 @@ namespace DetectorControlPanel.Globalization
 						var requestedCulture = new CultureInfo(lcid);
 						// A supported LCID whose satellite assembly cannot be loaded is silently
 						// ignored.
-						if (!IsSatelliteAssemblyExist(currentAsm, requestedCulture))
+						if (!SatelliteAssemblyExists(currentAsm, requestedCulture))
 						{
 							break;
 						}
@@ -119,7 +119,7 @@ namespace DetectorControlPanel.Globalization
 			}
 		}
 
-		internal static bool IsSatelliteAssemblyExist(Assembly asm, CultureInfo ci)
+		internal static bool SatelliteAssemblyExists(Assembly asm, CultureInfo ci)
 		{
 			try
 			{
@@ -171,7 +171,7 @@ namespace DetectorControlPanel.Globalization
 				{
 					var culture = new CultureInfo(lcid);
 
-					if (lcid != DefaultLCID && IsSatelliteAssemblyExist(currentAsm, culture))
+					if (lcid != DefaultLCID && SatelliteAssemblyExists(currentAsm, culture))
 					{
 						return true;
 					}
@@ -192,7 +192,7 @@ namespace DetectorControlPanel.Globalization
 			var currentAsm = typeof(Properties.Resources).Assembly;
 
 			// 1049 is the Russian entry in SupportedLCIDs.
-			if (currentCI.LCID == 1049 && (IsSatelliteAssemblyExist(currentAsm, currentCI)))
+			if (currentCI.LCID == 1049 && (SatelliteAssemblyExists(currentAsm, currentCI)))
 				return true;
 
 			return false;
