@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using DetectorControlPanel.Properties;
 using Series = System.Windows.Forms.DataVisualization.Charting.Series;
-using Settings = DetectorControlPanel.Properties.Settings;
 
 namespace DetectorControlPanel.UI
 {
