@@ -13,7 +13,7 @@ namespace DetectorControlPanel.Protocol
     {
       // At most 32 relays are decoded; extra bytes are ignored and an empty payload gives zero
       // relays.
-      int relayCount = Math.Min(32, reader.DataSize);
+      int relayCount = Math.Min(RelayContactSettings.MaxCount, reader.DataSize);
 
       var builder = new RelayContactSettingBuilder(relayCount);
 
