@@ -37,9 +37,7 @@ namespace DetectorControlPanel.Model.Triboelectric
 
 		private string GetTriboelectricModel(int modelCode)
 		{
-			// The unsigned wrap accepts exactly 1 and 2, because negative codes turn into large
-			// values and fail.
-			if ((uint)(modelCode - 1) <= 1u)
+			if (modelCode == 1 || modelCode == 2)
 			{
 				return GetModelName();
 			}
