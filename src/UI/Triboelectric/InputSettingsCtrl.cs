@@ -531,7 +531,7 @@ namespace DetectorControlPanel.UI.Triboelectric
             }
         }
 
-        #region new UI 
+        #region Component Designer generated code
         /// <summary>
         /// InitializeComponent never creates components, so it stays null and only the base
         /// disposes the child controls.
