@@ -16,7 +16,7 @@ gcc -shared -fPIC -o stubs/serial/libptyioctl.so stubs/serial/ptyioctl.c -ldl
 dotnet build DetectorControlPanel.sln -nologo -v q
 
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
-# MainForm2 reads its presets beside Application.ExecutablePath, which under Mono is the runner's
+# MainForm reads its presets beside Application.ExecutablePath, which under Mono is the runner's
 # path, so the runner is run from the test output folder, where the presets are.
 output=tests/DetectorControlPanel.Tests/bin/Debug/net48
 cp "$packages/xunit.runner.console/2.9.3/tools/net48/"* "$output/"
