@@ -60,13 +60,13 @@ namespace DetectorSimulator
 				{
 					block[0] = (byte)(i + 1);
 					block[4] = 1;
-					block[7] = 2; // fence type "Medium" and its thresholds
+					block[7] = 2; // fence type "Medium" with its thresholds and hardness
 					Put(block, 9, 350);
 					Put(block, 11, 450);
 					block[15] = 15;
 					block[16] = 10;
-					block[17] = 30;
-					block[18] = 40;
+					block[17] = 4;
+					block[18] = 5;
 					block[19] = 20;
 					block[20] = 10;
 					block[21] = 3;
